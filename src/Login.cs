@@ -1498,6 +1498,10 @@ public class Login : MonoBehaviour {
 
 	public void ShowRank()
 	{
+		PlayBtnVoice ();
+		HideAll ();
+		rank_t.gameObject.SetActive (true);
+		myRankScore_t.text = GameBaseDataManager.IsExistData (1006) ? GameBaseDataManager.GetData (1006) : "0";
 	}
 
 	void SetLoseAchive()

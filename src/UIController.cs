@@ -346,6 +346,13 @@ public class UIController : MonoBehaviour
 
     public void Chongci()
     {
+        if (chongCi_b)
+        {
+            return;
+        }
+        chongCi_b = true;
+        NotificationCenter.DefaultCenter().PostNotification(this, EventStr.TOSPRINT);
+        Invoke("Chongciable", 1.5f);
     }
 
     void Chongciable()
@@ -355,6 +362,7 @@ public class UIController : MonoBehaviour
 
     public void Jump()
     {
+        NotificationCenter.DefaultCenter().PostNotification(this, EventStr.PLAYERJUMP);
     }
 
     void Addvalue()
@@ -637,22 +645,19 @@ public class UIController : MonoBehaviour
         
         //计算角色加成
         playerlevel = int.Parse(GameBaseDataManager.GetData(PLAYER_LEVEL_KEY + myData.playerId));
-        // Integer division: each config value is divided by 1000 before it is added, so any entry
-        // below 1000 adds nothing. For example, 500/1000 = 0, and 13*3/1000 = 0 at level 3. Only
-        // the level term can grow past 1000 and count.
-        rolescoreAdd = 1 + int.Parse(Array[myData.playerId][10]) / 1000 + int.Parse(Array[myData.playerId][13]) * playerlevel / 1000;
-        rolegoldAdd = 1 + int.Parse(Array[myData.playerId][11]) / 1000 + int.Parse(Array[myData.playerId][14]) * playerlevel / 1000;
+        // The config values are per mille: 500 adds 0.5, and 13 at level 3 adds 0.039.
+        rolescoreAdd = 1 + int.Parse(Array[myData.playerId][10]) / 1000f + int.Parse(Array[myData.playerId][13]) * playerlevel / 1000f;
+        rolegoldAdd = 1 + int.Parse(Array[myData.playerId][11]) / 1000f + int.Parse(Array[myData.playerId][14]) * playerlevel / 1000f;
 
         //计算宠物加成
         if (myData.petId > -1)
         {
             petlevel = int.Parse(GameBaseDataManager.GetData((int)PetLevel.PET_L_p1 + myData.petId));
-            // Same integer division as the role bonus. A pet column of 800 contributes 0, and the
-            // level term only counts once value*level reaches 1000.
-            petscoreAdd = ((int.Parse(PetsArray[myData.petId][8])) / 1000 + (int.Parse(PetsArray[myData.petId][10]) * petlevel / 1000));
+            // Per mille, as for the role bonus: a pet column of 800 adds 0.8.
+            petscoreAdd = ((int.Parse(PetsArray[myData.petId][8])) / 1000f + (int.Parse(PetsArray[myData.petId][10]) * petlevel / 1000f));
             print(PetsArray[myData.petId][9]);
             print(PetsArray[myData.petId][11]);
-            petgoldAdd = ((int.Parse(PetsArray[myData.petId][9])) / 1000 + (int.Parse(PetsArray[myData.petId][11]) * petlevel/ 1000));
+            petgoldAdd = ((int.Parse(PetsArray[myData.petId][9])) / 1000f + (int.Parse(PetsArray[myData.petId][11]) * petlevel/ 1000f));
         }
 
         // Settlement can run while paused, so time is restored here to let Invokes and animations
@@ -666,9 +671,9 @@ public class UIController : MonoBehaviour
         Isjiesuan = true;
 
         // Final score is the run score times the summed multipliers, plus 10 points per meter.
-        // scoreAdd/100 may truncate if scoreAdd is an integer. For example, a score of 1000 with
+        // scoreAdd is a percent. For example, a score of 1000 with
         // multiplier 1 and 250 m gives 1000 + 2500 = 3500.
-        score = (int)(PlayerController.score * (rolescoreAdd + petscoreAdd + PlayerController.scoreAdd/100) + PlayerController.meter * 10f);
+        score = (int)(PlayerController.score * (rolescoreAdd + petscoreAdd + PlayerController.scoreAdd/100f) + PlayerController.meter * 10f);
         // Coins are one percent of the final score times the gold multipliers, plus goldAdd/100.
         // For example, a score of 3500 with a multiplier of 1 gives 35 coins.
         addCoin = (int)( score * (rolegoldAdd + petgoldAdd) / 100f + PlayerController.goldAdd / 100 );

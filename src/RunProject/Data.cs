@@ -38,7 +38,8 @@ namespace RunProject
 		DIE,
 		FLY,
 		HUGE,
-		MAGNET
+		MAGNET,
+		WIN
 	}
 
 	/// <summary>

@@ -428,8 +428,15 @@ namespace RunProject
 		{
 			feitian_g.SetActive(false);
 			// Speed goes back to 10 plus Macro.ACC for each second beyond STARTTIME plus 10;
-			// earlier on, it comes out below 10.
-			speed = 10f+ ((Time.timeSinceLevelLoad-Macro.STARTTIME-10f)*Macro.ACC);
+			// earlier on, it is 10, as in FlyState.Exit.
+			if(Time.timeSinceLevelLoad < Macro.STARTTIME+10f)
+			{
+				speed = 10f;
+			}
+			else
+			{
+				speed = 10f+ ((Time.timeSinceLevelLoad-Macro.STARTTIME-10f)*Macro.ACC);
+			}
 		}
 
 		public void CaiguaiTexiao()

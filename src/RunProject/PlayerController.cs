@@ -223,6 +223,8 @@ public class PlayerController : MonoBehaviour {
         NotificationCenter.DefaultCenter().AddObserver(Instance, RunProject.EventStr.SETTASKDATA);
         NotificationCenter.DefaultCenter().AddObserver(Instance, RunProject.EventStr.SETACHIVEDATA);
         NotificationCenter.DefaultCenter().AddObserver(Instance, RunProject.EventStr.CLEARONCEDATA);
+        NotificationCenter.DefaultCenter().AddObserver(Instance, RunProject.EventStr.JISUMODE);
+        NotificationCenter.DefaultCenter().AddObserver(Instance, RunProject.EventStr.GETPROP_A);
 
         //成就监听
         NotificationCenter.DefaultCenter().AddObserver(Instance, RunProject.EventStr.GETGOLD_A);
@@ -403,8 +405,7 @@ public class PlayerController : MonoBehaviour {
                 myPlayer.feitian_g.SetActive(true);
                 CancelInvoke("LoseFlying");
                 print("pData.ColdTime *cdAdd" + pData.ColdTime + cdAdd);
-                // Flight duration does not include add_flyTime, even though pets set it.
-                Invoke("LoseFlying", pData.ColdTime + cdAdd);
+                Invoke("LoseFlying", pData.ColdTime + cdAdd + add_flyTime);
                 break;
             case RunProject.PropType.PROP_LowSpeed:
                 break;
