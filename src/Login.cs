@@ -455,7 +455,7 @@ public class Login : MonoBehaviour {
 		BuyGeGeDaBtn_g.SetActive (geGeDa_n == 0);
 		GegedaNum_t.gameObject.SetActive (geGeDa_n > 0);
 		GegedaNum_t.text = "数量 ：" + geGeDa_n.ToString ();
-		BuyGeGeDaBtn_g.GetComponent<Button> ().interactable = gold_n > Macro.GEGEDAPRICE;
+		BuyGeGeDaBtn_g.GetComponent<Button> ().interactable = diamond_n > Macro.GEGEDAPRICE;
 		StartHatchBtn.interactable = geGeDa_n >0;
 	}
 	public void StartHatch(GameObject cantHatch)

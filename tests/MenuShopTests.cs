@@ -251,4 +251,17 @@ public class MenuShopTests
 		Assert.Equal("Lv1    守护凤凰", p.Text(Pets + "/Pet_item_4/describe"));
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// The Gegeda is priced in diamonds: ten diamonds left and plenty of gold does not buy one.
+	[Fact]
+	public void GegedaIsLockedWithTooFewDiamondsWhateverTheGold()
+	{
+		Play p = Menu();
+		p.Do(ShowPet, $"click {Pets}/Pet_item_0/BuyBtn_0 Login.BuyPet", $"click {PY}/Yes0 Login.EnBuyPet",
+			$"click {Egg}/BuyeggBtn Login.BuyEgg", $"click {PY}egg/Yes Login.EnBuyEgg",
+			ShowMount, $"click {Mounts}/Mount_item_1/BuyBtn_1 Login.BuyMount", $"click {MY}/Yes1 Login.EnBuyMount",
+			ShowPet, $"click {Egg}/Hatch Login.ShowPetHatch");
+		Assert.Equal(("1200", "10"), (p.Text(Gold), p.Text(Diamonds)));
+		Assert.False(Pressable(p, Hatch + "/Gegeda/BuyBtn"));
+	}
 }
