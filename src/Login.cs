@@ -199,6 +199,7 @@ public class Login : MonoBehaviour {
 
 		GameBaseDataManager.SetData (1000, gold_n);
 		GameBaseDataManager.SetData (1002, diamond_n);
+		SetAchiveData ();
 
 		Application.LoadLevel (Application.loadedLevel + 1);
 	}

@@ -264,4 +264,14 @@ public class MenuShopTests
 		Assert.Equal(("1200", "10"), (p.Text(Gold), p.Text(Diamonds)));
 		Assert.False(Pressable(p, Hatch + "/Gegeda/BuyBtn"));
 	}
+
+	// Counters of what the shop sold are kept when the run starts, so achievements count across visits.
+	[Fact]
+	public void GoKeepsTheShopsAchievementCounters()
+	{
+		Play p = Menu();
+		p.Do(ShowPet, $"click {Pets}/Pet_item_0/BuyBtn_0 Login.BuyPet", $"click {PY}/Yes0 Login.EnBuyPet",
+			"click MainLogin/PetUI/Ensure_btn Login.Ensure", "click MainLogin/MainUI/Goto/ChooseProp/Go Login.Go");
+		Assert.Equal("1", Play.Pref(6));
+	}
 }
