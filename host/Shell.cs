@@ -63,7 +63,16 @@ public class Shell
 			return GameObject.Find(path) ?? AllObjects().FirstOrDefault(g => g.name == path);
 		GameObject root = EngineHost.Roots().Where(g => g.name == parts[0]).OrderBy(g => g.activeSelf ? 0 : 1).FirstOrDefault();
 		Transform t = root == null ? null : root.transform.Find(parts[1]);
+		if (t != null && !t.gameObject.activeInHierarchy) t = ActiveAt(root.transform, parts[1]) ?? t;
 		return t == null ? null : t.gameObject;
+	}
+
+	// Pooled copies share their name: the path through the active ones.
+	static Transform ActiveAt(Transform t, string path)
+	{
+		foreach (string name in path.Split('/'))
+			if ((t = t.Cast<Transform>().FirstOrDefault(c => c.name == name && c.gameObject.activeSelf)) == null) return null;
+		return t;
 	}
 
 	static IEnumerable<GameObject> AllObjects()
