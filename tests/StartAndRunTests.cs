@@ -245,20 +245,17 @@ public class StartAndRunTests
 	}
 
 	[Fact]
-	public void SprintNeedsARoleAboveZeroAndNoJumpsLeft()
+	public void SprintNeedsARoleAboveZeroAndNoJumpsLeftAndComesOncePerOneAndAHalfSeconds()
 	{
 		Play p = Run().Do("tap", "wait 0.3", "tap", "wait 0.3", "swipe");
 		Assert.Equal((0, 10f), (Player().MyJumpNum, Player().speed));
 		Assert.False(p.Shown("Players/Player_0/feitian"));
-		p = Run(role1: true);
-		for (int left = 2; left > 0; left--)
-		{
-			p.Do("swipe", "wait 0.3");
-			Assert.Equal((left, 10f), (Player().MyJumpNum, Player().speed));
-			p.Do("tap", "wait 0.3");
-		}
-		p.Do("swipe");
+		p = Run(role1: true).Do("swipe", "wait 0.3");
+		Assert.Equal((2, 10f), (Player().MyJumpNum, Player().speed));
+		p.Do("tap", "wait 0.3", "tap", "wait 1.5", "swipe");
 		Assert.Equal((0, 30f), (Player().MyJumpNum, Player().speed));
+		p.Do("wait 0.3", "swipe");
+		Assert.Equal(10f, Player().speed);
 	}
 
 	[Fact]

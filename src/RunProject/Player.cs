@@ -147,6 +147,7 @@ namespace RunProject
 					{ 
 						ToSprint();
 						curTime = Time.time;
+						curSprintTime = Time.time;
 					} 
 				} 
 			} 
