@@ -542,7 +542,7 @@ public class UIController : MonoBehaviour
             item.FindChild("item_" + 2).gameObject.SetActive(true);
             luck_index = 2;
 
-            int iton = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM2_COUNT_KEY));
+            int iton = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM2_COUNT_KEY) ?? "0");
             iton++;
             GameBaseDataManager.SetData(LUCK_ITEM2_COUNT_KEY, iton);
         }
@@ -551,7 +551,7 @@ public class UIController : MonoBehaviour
             item.FindChild("item_" + 3).gameObject.SetActive(true);
             luck_index = 3;
 
-            int inte = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM3_COUNT_KEY));
+            int inte = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM3_COUNT_KEY) ?? "0");
             inte++;
             GameBaseDataManager.SetData(LUCK_ITEM3_COUNT_KEY, inte);
         }
@@ -559,7 +559,7 @@ public class UIController : MonoBehaviour
         {
             item.FindChild("item_" + 4).gameObject.SetActive(true);
             luck_index = 4;
-            int i1 = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM4_COUNT_KEY));
+            int i1 = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM4_COUNT_KEY) ?? "0");
             i1++;
             GameBaseDataManager.SetData(LUCK_ITEM4_COUNT_KEY, i1);
         }
@@ -567,7 +567,7 @@ public class UIController : MonoBehaviour
         {
             item.FindChild("item_" + 5).gameObject.SetActive(true);
             luck_index = 5;
-            int i2 = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM5_COUNT_KEY));
+            int i2 = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM5_COUNT_KEY) ?? "0");
             i2++;
             GameBaseDataManager.SetData(LUCK_ITEM5_COUNT_KEY, i2);
         }

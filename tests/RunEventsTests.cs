@@ -275,4 +275,14 @@ public class RunEventsTests
 		p.Do("hit " + Seg0 + "0(Clone)/prop");
 		Assert.Equal("1", Play.Pref(1733));
 	}
+
+	// Seed 1 and this wait land in the 3 s flight band: a new player's first one is counted.
+	[Fact]
+	public void LuckyDrawPropBandCountsItsRewardForANewPlayer()
+	{
+		Play p = ClearMap0(Run(1)).Do("wait 2.1", "click Canvas/Luck_2/box_0 UIController.Pointluck", "wait 1.6");
+		Assert.Equal("1", Play.Pref(1007));
+		Assert.True(p.Shown("Canvas/Luck_2/page"));
+		Assert.Empty(EngineHost.Errors);
+	}
 }
