@@ -19,11 +19,7 @@ public class MenuShopTests
 	// A new player: the intro, the tutorial, then the newcomer achievement (200 gold) claimed or left open.
 	static Play Menu(bool claim = true)
 	{
-		Play p = new Play();
-		p.Do("click Intro Inscene.Next",
-			"hit Prop/type_1", "tap", "hit Prop/type_2", "tap", "hit Prop/type_3", "tap", "hit Prop/type_4", "swipe",
-			"hit Prop/type_5", "hit Prop/Shield", "click Guide/Btn Guide.UseProp Guide/propWind",
-			"hit Prop/Barriers/Barrier", "hit Prop/type_6", "click Guide/End Guide.StartGame", "wait 0.6");
+		Play p = Play.Menu().Do("wait 0.6");
 		if (claim) p.Do($"click {Ach}Btn_0 Login.PointAchive");
 		return p;
 	}

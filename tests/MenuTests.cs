@@ -21,9 +21,7 @@ public class MenuTests
 
 	static Play Menu(int seed = 1)
 	{
-		return new Play(seed).Do("click Intro Inscene.Next", "hit Prop/type_1", "tap", "hit Prop/type_2", "tap", "hit Prop/type_3", "tap",
-			"hit Prop/type_4", "swipe", "hit Prop/type_5", "hit Prop/Shield", "click Guide/Btn Guide.UseProp Guide/propWind",
-			"hit Prop/Barriers/Barrier", "hit Prop/type_6", "click Guide/End Guide.StartGame", "wait 0.6");
+		return Play.Menu(seed).Do("wait 0.6");
 	}
 
 	static string Money(Play p) { return p.Text("MainLogin/MainUI/goldAndDia/Goldtext") + "/" + p.Text("MainLogin/MainUI/goldAndDia/Diamondtext"); }

@@ -45,6 +45,17 @@ public class Play
 		}
 	}
 
+	public static readonly string[] Tutorial = {
+		"hit Prop/type_1", "tap", "hit Prop/type_2", "tap", "hit Prop/type_3", "tap", "hit Prop/type_4", "swipe",
+		"hit Prop/type_5", "hit Prop/Shield", "click Guide/Btn Guide.UseProp Guide/propWind", "hit Prop/Barriers/Barrier",
+		"hit Prop/type_6", "click Guide/End Guide.StartGame" };
+
+	// A new player in the menu, after the intro and the first-start tutorial.
+	public static Play Menu(int seed = 1)
+	{
+		return new Play(seed).Do("click Intro Inscene.Next").Do(Tutorial);
+	}
+
 	public Play Do(params string[] lines)
 	{
 		foreach (string line in lines) shell.Run(line);

@@ -12,9 +12,7 @@ public class RunEventsTests
 	// Plays the tutorial, then the menu commands, then Go; returns once the run has started.
 	static Play Run(int seed, params string[] menu)
 	{
-		Play p = new Play(seed).Do("click Intro Inscene.Next", "hit Prop/type_1", "tap", "hit Prop/type_2", "tap", "hit Prop/type_3", "tap",
-			"hit Prop/type_4", "swipe", "hit Prop/type_5", "hit Prop/Shield", "click Guide/Btn Guide.UseProp Guide/propWind",
-			"hit Prop/Barriers/Barrier", "hit Prop/type_6", "click Guide/End Guide.StartGame");
+		Play p = Play.Menu(seed);
 		return p.Do(menu).Do("click MainLogin/MainUI/Goto/ChooseMap/Next Login.Go", "wait 5");
 	}
 

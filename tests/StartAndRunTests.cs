@@ -13,16 +13,6 @@ public class StartAndRunTests
 	const string Go = "click MainLogin/MainUI/Goto/ChooseMap/Next Login.Go";
 	const string First = "Prop_0/Prop_0_0(Clone)/";
 
-	static readonly string[] Tutorial = {
-		"hit Prop/type_1", "tap", "hit Prop/type_2", "tap", "hit Prop/type_3", "tap", "hit Prop/type_4", "swipe",
-		"hit Prop/type_5", "hit Prop/Shield", "click Guide/Btn Guide.UseProp Guide/propWind", "hit Prop/Barriers/Barrier",
-		"hit Prop/type_6", "click Guide/End Guide.StartGame" };
-
-	static Play Menu(int seed = 1)
-	{
-		return new Play(seed).Do("click Intro Inscene.Next").Do(Tutorial);
-	}
-
 	// Buys role 1 with gold in the shop and chooses it.
 	static Play ChooseRole1(Play p)
 	{
@@ -34,7 +24,7 @@ public class StartAndRunTests
 	// A run just past its start, with role 0 or role 1.
 	static Play Run(bool role1 = false, int seed = 1)
 	{
-		Play p = Menu(seed);
+		Play p = Play.Menu(seed);
 		if (role1) ChooseRole1(p);
 		return p.Do(Go, "wait 5");
 	}
@@ -117,7 +107,7 @@ public class StartAndRunTests
 	[Fact]
 	public void ChoosingMapRolePetAndMountThenGoStoresTheChoiceAndSoundAndRunsWithThem()
 	{
-		Play p = Menu().Do("toggle " + Maps + "1 Login.OnMapToggleChange", "toggle " + Maps + "0 Login.OnMapToggleChange", Go);
+		Play p = Play.Menu().Do("toggle " + Maps + "1 Login.OnMapToggleChange", "toggle " + Maps + "0 Login.OnMapToggleChange", Go);
 		Assert.Contains(Maps + "1 cannot be changed", p.Out.ToString());
 		Assert.Contains("Next cannot be pressed", p.Out.ToString());
 		ChooseRole1(p.Do("toggle " + Maps + "0 Login.OnMapToggleChange"));
@@ -150,7 +140,7 @@ public class StartAndRunTests
 	[Fact]
 	public void RunStartFillsAndHidesTheLoadingBarShowsTheChoiceAndATipAndStartsTheMusic()
 	{
-		Play p = Menu().Do(Go, "wait 1");
+		Play p = Play.Menu().Do(Go, "wait 1");
 		AudioSource music = p.Find("PlayerController").GetComponent<AudioSource>();
 		Slider bar = p.Find("Canvas/Login/Slider").GetComponent<Slider>();
 		Assert.True(p.Shown("Canvas/Login"));
@@ -174,7 +164,7 @@ public class StartAndRunTests
 	[Fact]
 	public void RunningRaisesMeterAndScoreAfterTheStartRampsTheSpeedAndEasesThePlayerForward()
 	{
-		Play p = Menu().Do(Go, "wait 3.4");
+		Play p = Play.Menu().Do(Go, "wait 3.4");
 		Assert.Equal(4f, Player().transform.localPosition.x);
 		Assert.Equal("", p.Text("Canvas/main/meter_t"));
 		p.Do("wait 0.4");
