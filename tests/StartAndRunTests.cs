@@ -181,7 +181,7 @@ public class StartAndRunTests
 	}
 
 	[Fact]
-	public void TapJumpsASecondTapFlipsASwipeThenSprintsAndTheFloorGivesTheJumpsBack()
+	public void TapJumpsASecondTapFlipsASwipeThenSprintsAThirdDoesNothingAndTheFloorGivesTheJumpsBack()
 	{
 		Play p = Run(role1: true).Do("tap");
 		Animator anim = Player().GetComponent<Animator>();
@@ -191,6 +191,8 @@ public class StartAndRunTests
 		p.Do("wait 0.3", "swipe");
 		Assert.Equal(30f, Player().speed);
 		Assert.True(p.Shown("Players/Player_1/feitian"));
+		p.Do("wait 0.3", "tap", "key Space");
+		Assert.Equal((0, "flip"), (Player().MyJumpNum, anim.lastPlayed));
 		p.Do("hit " + First + "floor");
 		Assert.Equal((2, "run"), (Player().MyJumpNum, anim.lastPlayed));
 		Assert.Empty(EngineHost.Errors);
@@ -223,15 +225,6 @@ public class StartAndRunTests
 		Play p = Run(role1: true).Do("tap", "wait 0.3", "tap", "wait 0.3", "swipe", "wait 0.3");
 		Assert.Equal(10f, Player().speed);
 		Assert.False(p.Shown("Players/Player_1/feitian"));
-	}
-
-	[Fact]
-	public void TwoJumpsThenNothingUntilTheFloor()
-	{
-		Play p = Run().Do("tap", "wait 0.3", "tap", "wait 0.3", "tap", "wait 1", "tap", "key Space");
-		Assert.Equal((0, "flip"), (Player().MyJumpNum, Player().GetComponent<Animator>().lastPlayed));
-		p.Do("hit " + First + "floor", "wait 0.3", "tap");
-		Assert.Equal((1, "jump1"), (Player().MyJumpNum, Player().GetComponent<Animator>().lastPlayed));
 	}
 
 	[Fact]
