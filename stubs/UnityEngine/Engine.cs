@@ -215,11 +215,12 @@ namespace UnityEngine
 		{
 			Input.BeginFrame();
 			Time.Advance(dt);
-			foreach (MonoBehaviour mb in Behaviours())
+			List<MonoBehaviour> behaviours = Behaviours();
+			foreach (MonoBehaviour mb in behaviours)
 				if (!mb.started && mb.awoken && Alive(mb)) { mb.started = true; Call(mb, "Start"); }
 			if (Time.deltaTime > 0f)
-				foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Alive(mb)) Call(mb, "FixedUpdate");
-			foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Alive(mb)) Call(mb, "Update");
+				foreach (MonoBehaviour mb in behaviours) if (mb.started && Alive(mb)) Call(mb, "FixedUpdate");
+			foreach (MonoBehaviour mb in behaviours) if (mb.started && Alive(mb)) Call(mb, "Update");
 			RunInvokes();
 			foreach (KeyValuePair<Object, float> d in destroys.Where(d => d.Value <= Time.time).ToList())
 			{
