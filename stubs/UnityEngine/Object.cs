@@ -202,7 +202,6 @@ namespace UnityEngine
 
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion rotation = Quaternion.identity;
 
 		// Setting the parent keeps localPosition.
 		public Transform parent
@@ -216,7 +215,6 @@ namespace UnityEngine
 				if (gameObject.activeInHierarchy) Engine.AwakeTree(gameObject);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 
 		public Vector3 position
 		{
