@@ -333,6 +333,7 @@ public class Login : MonoBehaviour {
 		EggNum_t.text = "数量 :  " + egg_n.ToString ();
 		HatchBtn.interactable = egg_n > 0;
 		BuyEggBtn_g.GetComponent<Button>().interactable = gold_n > Macro.EGGPRICE;
+		leftPet = false;
 		for (int i = 0; i < Macro.PETNUM; i++) {
 			int petLevel = 0;
 			if (!GameBaseDataManager.IsExistData (400 + i)) {
@@ -1461,7 +1462,7 @@ public class Login : MonoBehaviour {
 	}
 	void OnApplicationQuit()
 	{
-		if(GameBaseDataManager.IsExistData(1005))
+		if(GameBaseDataManager.IsExistData(1005) && myData.playerId <= Macro.PLAYERNUM - 1 && myData.petId <= Macro.PETNUM - 1 && myData.mountId <= Macro.MOUNTNUM -1)
 		{
 			GameBaseDataManager.SetData<TransData> (1005, myData);
 		}

@@ -174,11 +174,10 @@ public class UIController : MonoBehaviour
     {
         if (Isjiesuan)
         {
-            // Counts up in steps of score/7, so it takes about 7 frames. If score is below 7 the
-            // step is 0 and the count never rises, but the else branch is not reached either.
+            // Counts up in steps of score/7 (at least 1), so it takes about 7 frames.
             if (_score <score)
 	        {
-                _score += score / 7;
+                _score += Mathf.Max(score / 7, 1);
                 JiesuanScore_t.text = _score.ToString();
             }
             else
@@ -188,9 +187,8 @@ public class UIController : MonoBehaviour
 
             if (_addCoin < addCoin)
             {
-                // Counts up in steps of addCoin/5. Below 5 coins the step is 0 and the display
-                // stays on "+ 10".
-                _addCoin += addCoin / 5;
+                // Counts up in steps of addCoin/5 (at least 1).
+                _addCoin += Mathf.Max(addCoin / 5, 1);
                 JiesuanCoin_t.text = "+" + _addCoin.ToString();
                 if (_addCoin < 10)
                 {
@@ -644,7 +642,7 @@ public class UIController : MonoBehaviour
         Rivive_t.gameObject.SetActive(false);
         
         //计算角色加成
-        playerlevel = int.Parse(GameBaseDataManager.GetData(PLAYER_LEVEL_KEY + myData.playerId));
+        playerlevel = int.Parse(GameBaseDataManager.GetData(PLAYER_LEVEL_KEY + myData.playerId) ?? "1");
         // The config values are per mille: 500 adds 0.5, and 13 at level 3 adds 0.039.
         rolescoreAdd = 1 + int.Parse(Array[myData.playerId][10]) / 1000f + int.Parse(Array[myData.playerId][13]) * playerlevel / 1000f;
         rolegoldAdd = 1 + int.Parse(Array[myData.playerId][11]) / 1000f + int.Parse(Array[myData.playerId][14]) * playerlevel / 1000f;
@@ -652,7 +650,7 @@ public class UIController : MonoBehaviour
         //计算宠物加成
         if (myData.petId > -1)
         {
-            petlevel = int.Parse(GameBaseDataManager.GetData((int)PetLevel.PET_L_p1 + myData.petId));
+            petlevel = int.Parse(GameBaseDataManager.GetData((int)PetLevel.PET_L_p1 + myData.petId) ?? "0");
             // Per mille, as for the role bonus: a pet column of 800 adds 0.8.
             petscoreAdd = ((int.Parse(PetsArray[myData.petId][8])) / 1000f + (int.Parse(PetsArray[myData.petId][10]) * petlevel / 1000f));
             print(PetsArray[myData.petId][9]);
@@ -674,9 +672,9 @@ public class UIController : MonoBehaviour
         // scoreAdd is a percent. For example, a score of 1000 with
         // multiplier 1 and 250 m gives 1000 + 2500 = 3500.
         score = (int)(PlayerController.score * (rolescoreAdd + petscoreAdd + PlayerController.scoreAdd/100f) + PlayerController.meter * 10f);
-        // Coins are one percent of the final score times the gold multipliers, plus goldAdd/100.
+        // Coins are one percent of the final score times the gold multipliers; goldAdd is a percent.
         // For example, a score of 3500 with a multiplier of 1 gives 35 coins.
-        addCoin = (int)( score * (rolegoldAdd + petgoldAdd) / 100f + PlayerController.goldAdd / 100 );
+        addCoin = (int)( score * (rolegoldAdd + petgoldAdd + PlayerController.goldAdd/100f) / 100f );
 
         // A missing high score counts as beaten, so the first finished run always shows the
         // new-record banner.

@@ -122,6 +122,18 @@ public class MenuShopTests
 	}
 
 	// Ends with a progress reset that keeps the egg and hatch button in hand but no longer pet 0.
+	// Pet 0 at level 4 of 5, two eggs and two Gegedas: one hatch leaves no pet to raise.
+	[Fact]
+	public void HatchLocksOnceEveryOwnedPetIsAtTheTopLevel()
+	{
+		Menu();
+		foreach ((int key, int value) in new[] { (500, 0), (400, 4), (1003, 2), (1004, 2) }) GameBaseDataManager.SetData(key, value);
+		Play p = Play.Restart().Do("click Intro Inscene.Next", ShowPet, $"click {Egg}/Hatch Login.ShowPetHatch",
+			$"click {Hatch}/Start_btn Login.StartHatch MainLogin/CantHatch", "click MainLogin/hatchSucceed/Back Login.Return", ShowPet, $"click {Egg}/Hatch Login.ShowPetHatch");
+		Assert.Equal("5", Play.Pref(400));
+		Assert.Contains(Egg + "/Hatch cannot be pressed", p.Out.ToString());
+	}
+
 	[Fact]
 	public void HatchBuysEggAndGegedaRaisesPetZeroAndWithoutPetZeroShowsTheCantHatchWindow()
 	{

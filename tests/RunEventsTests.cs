@@ -160,6 +160,7 @@ public class RunEventsTests
 		Assert.True(p.Shown("Canvas/Jiesuan") && int.Parse(coins) > 3000);
 		p.Do("wait 4.5");
 		Assert.Equal(coins, Play.Pref(1000));
+		Assert.Equal("+" + (int.Parse(coins) - 3000), p.Text("Canvas/Jiesuan/coin_t"));
 	}
 
 	[Fact]
@@ -252,6 +253,37 @@ public class RunEventsTests
 			"click MainLogin/MainUI Login.Return" }).ToArray());
 		p.Do("wait 5", Pit, "wait 4.5");
 		Assert.Equal(Final(20 / 1000f + 10 * 1 / 1000f, 50 / 100f).ToString(), p.Text("Canvas/Jiesuan/score_t"));
+	}
+
+	// Seed 3: the box gives 20% more coins (本局金币加成20%).
+	[Fact]
+	public void CoinsCountTheBoxPercentInsideTheGoldBonus()
+	{
+		Play p = Run(3, "click MainLogin/MainUI Login.Ensure", "click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_0/BuyBtn Login.BuyBox",
+			"click MainLogin/MainUI Login.Return").Do("wait 5", Pit, "wait 4.5");
+		Assert.Equal("+" + (int)(Final(0, 0) * (1 + 10 * 1 / 1000f + 20 / 100f) / 100f), p.Text("Canvas/Jiesuan/coin_t"));
+	}
+
+	// Seed 13's boxes: trials of pet 2 and of role 2, neither owned.
+	[Fact]
+	public void BoxTrialsOfAnUnownedRoleAndPetRunToTheResultsAndAreNotKeptOnQuit()
+	{
+		Play p = Play.Menu(13).Do("click MainLogin/MainUI Login.Ensure");
+		for (int i = 0; i < 3; i++) p.Do("click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_0/BuyBtn Login.BuyBox");
+		EngineHost.Quit();
+		TransData kept = GameBaseDataManager.GetData<TransData>(1005);
+		Assert.Equal((0, -1), (kept.playerId, kept.petId));
+		p.Do("click MainLogin/MainUI/Goto/ChooseProp/Go Login.Go", "wait 5", Pit, "wait 4.5");
+		Assert.True(p.Shown("Players/Player_2") && p.Shown("Pets/pet_2") && p.Shown("Canvas/Jiesuan"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void FlightLateInTheRunEndsAtTheRampsTopSpeed()
+	{
+		Play p = Run(1).Do("wait 45");
+		p.Do("hit " + Seg(p, 4) + "prop", "wait 7");
+		Assert.Equal(12f, PlayerController.Instance.myPlayer.speed);
 	}
 
 	[Fact]

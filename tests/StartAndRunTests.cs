@@ -220,11 +220,13 @@ public class StartAndRunTests
 	}
 
 	[Fact]
-	public void SprintInTheFirstTenSecondsRestoresSpeedTenNotLess()
+	public void SprintRestoresSpeedTenInTheFirstTenSecondsAndTheRampsTopLater()
 	{
 		Play p = Run(role1: true).Do("tap", "wait 0.3", "tap", "wait 0.3", "swipe", "wait 0.3");
 		Assert.Equal(10f, Player().speed);
 		Assert.False(p.Shown("Players/Player_1/feitian"));
+		p.Do("wait 60", "swipe", "wait 0.3");
+		Assert.Equal(12f, Player().speed);
 	}
 
 	[Fact]

@@ -428,15 +428,15 @@ namespace RunProject
 		void SpeedRestore()
 		{
 			feitian_g.SetActive(false);
-			// Speed goes back to 10 plus Macro.ACC for each second beyond STARTTIME plus 10;
-			// earlier on, it is 10, as in FlyState.Exit.
+			// Speed goes back to 10 plus Macro.ACC for each second beyond STARTTIME plus 10, up to
+			// 12; earlier on, it is 10, as in FlyState.Exit.
 			if(Time.timeSinceLevelLoad < Macro.STARTTIME+10f)
 			{
 				speed = 10f;
 			}
 			else
 			{
-				speed = 10f+ ((Time.timeSinceLevelLoad-Macro.STARTTIME-10f)*Macro.ACC);
+				speed = Mathf.Min(10f+ ((Time.timeSinceLevelLoad-Macro.STARTTIME-10f)*Macro.ACC), 12f);
 			}
 		}
 

@@ -436,9 +436,9 @@ public class PlayerController : MonoBehaviour {
         myData.petId %= 5;
         myData.mountId %= 3;
         print(myData.playerId + "       playerId" + myData.mapId + "_scene" + myData.petId + "petid     " + myData.mountId + "mountid");
-        // Player level is read from slot 300 plus the player id, and it must parse as an integer
-        // or int.Parse throws.
-        playerLevel = int.Parse(GameBaseDataManager.GetData(300 + myData.playerId));
+        // Player level is read from slot 300 plus the player id; a role never bought (a box's
+        // trial) has none and reads as level 1, as the shop shows it.
+        playerLevel = int.Parse(GameBaseDataManager.GetData(300 + myData.playerId) ?? "1");
         // Column 15 of the role row is scaled by the level. For example, a value of 40 at level 5
         // gives sqrt(40*5/10) = sqrt(20), about 4.47.
         float upNum = Mathf.Sqrt(int.Parse(Array[myData.playerId][15]) * playerLevel / 10f);
@@ -851,12 +851,12 @@ namespace RunProject {
         }
 
         public override void Exit() {
-            // Speed is recomputed from elapsed time, matching the ramp in PlayerController.Update.
-            // The cap of 12 is not applied here.
+            // Speed is recomputed from elapsed time, matching the ramp in PlayerController.Update,
+            // with its cap of 12.
             if (Time.timeSinceLevelLoad < Macro.STARTTIME + 10) {
                 pPlayer.speed = 10;
             } else {
-                pPlayer.speed = 10 + (Time.timeSinceLevelLoad - (Macro.STARTTIME + 10)) * Macro.ACC;
+                pPlayer.speed = Mathf.Min(10 + (Time.timeSinceLevelLoad - (Macro.STARTTIME + 10)) * Macro.ACC, 12);
             }
 
             Stars[] s = GameObject.FindObjectsOfType<Stars>();
