@@ -30,6 +30,7 @@ static class MenuLevel
 			GameObject yesOrNo = global::Build.Obj("YesOrNo", m.Find(ui), false);
 			global::Build.Obj("Yes", yesOrNo.transform).AddComponent<Button>();
 			global::Build.Obj("Text", yesOrNo.transform).AddComponent<Text>();
+			global::Build.Obj("No", yesOrNo.transform);
 		}
 		global::Build.Obj("YesOrNoegg", m.Find("PetUI"), false);
 		global::Build.Obj("YesOrNoGegeda", m.Find("Pethatch"), false);
@@ -41,12 +42,31 @@ static class MenuLevel
 		global::Build.Obj("No", gold.transform).AddComponent<Button>();
 		global::Build.Obj("Back", gold.transform);
 		global::Build.Obj("Text", gold.transform).AddComponent<Text>();
+		// The buttons that a player presses and the scripts never look up, by their panel.
+		Buttons(m, "MainUI", "RoleBtn", "PetBtn", "MountBtn", "SetBtn", "Gift", "Share", "Rank", "About", "More", "Store", "Diamond", "AddDiamond", "Quit");
+		Buttons(m, "MainUI/Goto/ChooseMap", "Ensure");
+		Buttons(m, "MainUI/Goto/ChooseProp", "Back", "Go");
+		foreach (string panel in new[] { "PetUI/YesOrNoegg", "Pethatch/YesOrNoGegeda" })
+			Buttons(m, panel, "Yes", "No");
+		foreach (string panel in new[] { "GiftUI", "RoleUpgrade", "Pethatch", "hatchSucceed", "RankUI" })
+			Buttons(m, panel, "Back");
+		Buttons(m, "Setting", "Ok", "Delete");
+		Buttons(m, "Store", "Close");
+		Buttons(m, "Store/Gold_w", "Buy_20", "Buy_40", "Buy_80", "Buy_160", "Buy_320", "Buy_640");
+		Buttons(m, "Store/Diamond_w", "Buy_0", "Buy_1", "Buy_2");
+		Buttons(m, "AboutWind", "Close");
+		Buttons(m, "CantHatch", "Ok");
 		Slider giftSlider = global::Build.Obj("giftSlider", m.Find("GiftUI")).AddComponent<Slider>();
 		EngineHost.MarkPlaceholder(giftSlider.gameObject);
 		giftSlider.maxValue = 100;
 		giftSlider.onValueChanged.AddListener(v => login.OnGiftPointChange());
 
 		BuildTutorial(main);
+	}
+
+	static void Buttons(Transform m, string panel, params string[] names)
+	{
+		foreach (string name in names) global::Build.Obj(name, m.Find(panel));
 	}
 
 	static void BuildTutorial(GameObject main)

@@ -146,7 +146,10 @@ static class RunLevel
 			ui.mapImage.Add(Obj("mapImage_" + i, login));
 		}
 
-		Btn("PauseBtn", Layout("main", c).transform);		// Pause
+		Transform main = Layout("main", c).transform;
+		Btn("PauseBtn", main);		// Pause
+		Btn("Jump", main);			// Jump
+		Btn("Chongci", main);		// Chongci (sprint)
 		Transform btns = Obj("Btns", c).transform;
 		ui.Btns_g = new GameObject[3];
 		string[] held = { "shield", "magnet", "huge" };	// UseShield, UseMagnet, UseHuge

@@ -29,7 +29,7 @@ public class Shell
 			{
 				case "quit": return false;
 				case "wait": EngineHost.Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
-				case "show": Show(words.Length > 1 ? Resolve(words[1]) : null); return true;
+				case "show": Show(words.Length > 1 ? words[1] : null); return true;
 				case "click": Click(words[1], words[2], words.Length > 3 ? words[3] : null); break;
 				case "toggle": Toggle(words[1], words[2]); break;
 				case "tap": EngineHost.Touch(TouchPhase.Began, Vector2.zero); break;
@@ -39,7 +39,7 @@ public class Shell
 				default: output.WriteLine("commands: click PATH Type.Method [ARG], toggle PATH Type.Method, tap, swipe, key NAME, hit PATH [PATH2], wait SECONDS, show [PATH], quit"); return true;
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidCastException)
 		{
 			output.WriteLine("cannot read '" + line + "': " + e.Message);
 			return true;
@@ -55,23 +55,23 @@ public class Shell
 		EngineHost.Quit();
 	}
 
-	// A path from a root object (placeholder layouts supply what they lack), or a name.
+	// A path from a root object, or a name: only what exists (placeholder layouts supply nothing here).
 	public static GameObject Resolve(string path)
 	{
 		string[] parts = path.Split(new[] { '/' }, 2);
 		if (parts.Length == 1)
 			return GameObject.Find(path) ?? AllObjects().FirstOrDefault(g => g.name == path);
 		GameObject root = EngineHost.Roots().Where(g => g.name == parts[0]).OrderBy(g => g.activeSelf ? 0 : 1).FirstOrDefault();
-		Transform t = root == null ? null : root.transform.Find(parts[1]);
-		if (t != null && !t.gameObject.activeInHierarchy) t = ActiveAt(root.transform, parts[1]) ?? t;
+		Transform t = root == null ? null : At(root.transform, parts[1], false);
+		if (t != null && !t.gameObject.activeInHierarchy) t = At(root.transform, parts[1], true) ?? t;
 		return t == null ? null : t.gameObject;
 	}
 
-	// Pooled copies share their name: the path through the active ones.
-	static Transform ActiveAt(Transform t, string path)
+	// The path's first match, or (pooled copies share their name) the path through the active ones.
+	static Transform At(Transform t, string path, bool active)
 	{
 		foreach (string name in path.Split('/'))
-			if ((t = t.Cast<Transform>().FirstOrDefault(c => c.name == name && c.gameObject.activeSelf)) == null) return null;
+			if ((t = t.Cast<Transform>().FirstOrDefault(c => c.name == name && (!active || c.gameObject.activeSelf))) == null) return null;
 		return t;
 	}
 
@@ -122,6 +122,9 @@ public class Shell
 		Call(call, g, null);
 	}
 
+	// What the phone's store calls once a payment goes through; no button calls them.
+	static readonly string[] Payments = { "BuyDiamond", "Buy60Diamond", "GotDiamond" };
+
 	// Calls a public method on the level's active component of that type, with what it takes.
 	void Call(string call, GameObject source, string arg)
 	{
@@ -140,6 +143,11 @@ public class Shell
 		if (m == null)
 		{
 			output.WriteLine(typeName + " has no method " + method);
+			return;
+		}
+		if (type == typeof(Login) && Payments.Contains(method))
+		{
+			output.WriteLine(call + " comes only from a payment through the phone's store");
 			return;
 		}
 		object[] args = new object[m.GetParameters().Length];
@@ -198,8 +206,14 @@ public class Shell
 		return player ?? AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.GetComponents<GuidePlayer>().Length > 0);
 	}
 
-	void Show(GameObject root)
+	void Show(string path)
 	{
+		GameObject root = path != null ? Resolve(path) : null;
+		if (path != null && root == null)
+		{
+			output.WriteLine(path + " is missing");
+			return;
+		}
 		IEnumerable<GameObject> tops = root != null ? new[] { root } : EngineHost.Roots();
 		foreach (GameObject g in tops) if (g.activeInHierarchy) Show(g, 0);
 	}

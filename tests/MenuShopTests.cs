@@ -159,7 +159,7 @@ public class MenuShopTests
 		Assert.True(p.Shown(Ach + "Btn_21"));
 		p.Do($"click {Ach}Btn_21 Login.PointAchive", ShowPet,
 			$"click {Egg}/BuyeggBtn Login.BuyEgg", $"click {PY}egg/Yes Login.EnBuyEgg",
-			"click MainLogin/MainUI/Setting/Delete Login.DeleteAll", $"click {Egg}/Hatch Login.ShowPetHatch",
+			"click MainLogin/MainUI/SetBtn Login.ShowSetting", "click MainLogin/Setting/Delete Login.DeleteAll", $"click {Egg}/Hatch Login.ShowPetHatch",
 			$"click {Hatch}/Gegeda/BuyBtn Login.BuyGegeda", $"click {Hatch}/YesOrNoGegeda/Yes Login.EnBuyGegeda",
 			$"click {Hatch}/Start_btn Login.StartHatch MainLogin/CantHatch");
 		Assert.True(p.Shown("MainLogin/CantHatch"));

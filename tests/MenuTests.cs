@@ -1,5 +1,6 @@
 // The menu's props, daily tasks, achievements, store, settings and extras, played through the host.
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using RunProject;
@@ -43,7 +44,7 @@ public class MenuTests
 	[Fact]
 	public void PropsBoughtBeforeARunComeWithIt()
 	{
-		Play p = Menu(3).Do(M + "Goto/ChooseRole/Ensure Login.Ensure", "click " + Prop + "0/BuyBtn Login.BuyBox");
+		Play p = Menu(3).Do(M + "Goto/ChooseMap/Ensure Login.Ensure", "click " + Prop + "0/BuyBtn Login.BuyBox");
 		for (int i = 0; i < 4; i++) p.Do("click " + Prop + "1/BuyBtn Login.BuyShield");
 		p.Do("click " + Prop + "2/BuyBtn Login.BuyFly3", "click " + Prop + "3/BuyBtn Login.BuyFly6", "click " + Prop + "4/BuyBtn Login.BuyDiefly");
 		Assert.Equal("本局金币加成20%", p.Text("MainLogin/MainUI/Add_t"));
@@ -88,10 +89,12 @@ public class MenuTests
 		Play p = Menu();
 		Assert.Equal("第一次进入游戏", p.Text(Achive + "des"));
 		Assert.Equal("获得200金币。", p.Text(Achive + "get"));
-		p.Do("click " + Achive + "Btn_0 Login.PointAchive");
+		p.Do("click " + Achive + "Btn_10 Login.PointAchive", "show MainLogin/Btn_0", "click " + Achive + "Btn_0 Login.PointAchive");
+		Assert.Contains("Btn_10 is missing", p.Out.ToString());
+		Assert.Contains("MainLogin/Btn_0 is missing", p.Out.ToString());
 		Assert.False(p.Shown("MainLogin/GotAchive"));
 		Assert.Equal("3200/50", Money(p));
-		p.Do(M + "AddDiamond Login.AddDiamond", M + "Role Login.ShowRole",
+		p.Do(M + "AddDiamond Login.AddDiamond", M + "RoleBtn Login.ShowRole",
 			"click MainLogin/RoleUI/RoleGridBack/RoleUIGrid/Role_item_2/BuyBtn_2 Login.BuyRole", "click MainLogin/RoleUI/YesOrNo/Yes2 Login.EnBuyRole");
 		Assert.Equal("获得30钻石。", p.Text(Achive + "get"));
 		Assert.Equal("950", Play.Pref(1002));
@@ -114,6 +117,9 @@ public class MenuTests
 		Assert.True(p.Shown("MainLogin/Store/Diamond_w"));
 		Assert.Equal("5500/30", Money(p));
 		Assert.Contains("currentActivity.button2()", Printed(p, "click MainLogin/Store/Diamond_w/Buy_1 Login.BuyItem 1", "wait 1"));
+		p.Do("click MainLogin/Store Login.BuyDiamond 120", "click MainLogin/Store Login.GotDiamond 100", "click MainLogin/Store Login.UseGold 5");
+		Assert.Contains("Login.GotDiamond comes only from a payment", p.Out.ToString());
+		Assert.Contains("cannot read 'click MainLogin/Store Login.UseGold 5'", p.Out.ToString());
 		Assert.Equal("5500/30", Money(p));
 		p.Find("Login").SendMessage("BuyDiamond", "120");
 		NotificationCenter.DefaultCenter().PostNotification(null, "Buy60Diamond");
@@ -121,7 +127,7 @@ public class MenuTests
 		Assert.Equal("5500/310", Money(p));
 		p.Do("click MainLogin/Store/Close Login.CloseStore");
 		Assert.False(p.Shown("MainLogin/Store"));
-		p.Do(M + "Diamond Login.ToStoreBuy_D", "click MainLogin/Store/Diamond_w/Buy_80 Login.BuyGold 80", "click MainLogin/YesOrNoGold/No Login.DongtBuyGold");
+		p.Do(M + "Diamond Login.ToStoreBuy_D", M + "Store Login.ToStoreBuy_G", "click MainLogin/Store/Gold_w/Buy_80 Login.BuyGold 80", "click MainLogin/YesOrNoGold/No Login.DongtBuyGold");
 		Assert.False(p.Shown("MainLogin/YesOrNoGold"));
 		Assert.False(p.Shown("MainLogin/Store"));
 		Assert.Equal("5500/310", Money(p));
@@ -131,7 +137,7 @@ public class MenuTests
 	public void SoundSettingsAreKeptForTheNextStart()
 	{
 		const string Set = "MainLogin/Setting/set/";
-		Play p = Menu().Do(M + "Setting Login.ShowSetting");
+		Play p = Menu().Do(M + "SetBtn Login.ShowSetting");
 		Assert.True(p.Shown("MainLogin/Setting"));
 		Assert.True(p.Find(Set + "Toggle_music").GetComponent<Toggle>().isOn);
 		p.Do("toggle " + Set + "Toggle_music Login.OnMusicToggle", "toggle " + Set + "Toggle_voice Login.OnVoiceToggle", "click MainLogin/Setting/Ok Login.EnsureSetting");
@@ -143,7 +149,7 @@ public class MenuTests
 		Assert.True(p.Shown("MainLogin"));
 		Assert.False(p.Find(Set + "Toggle_music").GetComponent<Toggle>().isOn);
 		Assert.False(p.Find(Set + "Toggle_voice").GetComponent<Toggle>().isOn);
-		p.Do(M + "Setting Login.ShowSetting", "toggle " + Set + "Toggle_music Login.OnMusicToggle");
+		p.Do(M + "SetBtn Login.ShowSetting", "toggle " + Set + "Toggle_music Login.OnMusicToggle");
 		Assert.True(p.Find("MainLogin").GetComponent<AudioSource>().isPlaying);
 	}
 
@@ -153,7 +159,7 @@ public class MenuTests
 		Play p = Menu().Do(M + "Share Login.Share", M + "About Login.ShowAbout");
 		Assert.Equal("1", Play.Pref(1511));
 		Assert.True(p.Shown("MainLogin/AboutWind"));
-		p.Do("click MainLogin/AboutWind/Close Login.HideAbout", M + "Pet Login.ShowPet", "click MainLogin/PetUI/PetGridBack Login.OnPetScrollC");
+		p.Do("click MainLogin/AboutWind/Close Login.HideAbout", M + "PetBtn Login.ShowPet", "click MainLogin/PetUI/PetGridBack Login.OnPetScrollC");
 		Assert.False(p.Shown("MainLogin/AboutWind"));
 		Assert.True(p.Shown("MainLogin/PetUI/Page_0"));
 		Assert.False(p.Shown("MainLogin/PetUI/Page_1"));
@@ -162,7 +168,7 @@ public class MenuTests
 		Assert.Contains("currentActivity.Exit()", printed);
 		p.Do(M + "AddDiamond Login.AddDiamond");
 		Assert.Equal(("103000", "1050"), (Play.Pref(1000), Play.Pref(1002)));
-		p.Do(M + "Delete Login.DeleteAll");
+		p.Do(M + "SetBtn Login.ShowSetting", "click MainLogin/Setting/Delete Login.DeleteAll");
 		Assert.Null(Play.Pref(1020));
 		p = Play.Restart().Do("click Intro Inscene.Next");
 		Assert.False(p.Shown("MainLogin"));
@@ -211,12 +217,35 @@ public class MenuTests
 		Assert.Equal(0f, p.Find("MainLogin/GiftUI/giftSlider").GetComponent<Slider>().value);
 	}
 
+	// Starts the host program in a new folder, types the lines and returns what it printed.
+	static string Host(params string[] lines)
+	{
+		string dir = Directory.CreateTempSubdirectory().FullName;
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", typeof(Shell).Assembly.Location) { WorkingDirectory = dir, RedirectStandardInput = true, RedirectStandardOutput = true };
+		using Process host = Process.Start(start);
+		host.StandardInput.Write(string.Join("\n", lines) + "\n");
+		host.StandardInput.Close();
+		string printed = host.StandardOutput.ReadToEnd();
+		host.WaitForExit();
+		Directory.Delete(dir, true);
+		return printed;
+	}
+
+	[Fact]
+	public void EachStartOfTheHostDrawsItsOwnDailyTasks()
+	{
+		string[] lines = Play.Tutorial.Prepend("click Intro Inscene.Next").Concat(new[] { M + "Gift Login.ShowGift", "show MainLogin/GiftUI/GiftGridBack" }).ToArray();
+		string first = Host(lines);
+		Assert.Contains("Gift_item_6", first);
+		Assert.NotEqual(first, Host(lines));
+	}
+
 	// Seed 19 draws tasks 7,3,0,6,9,1: sharing, a 6 s flight, a prop, a hatch and a 500 m run make 100 points.
 	[Fact]
 	public void TasksFinishedInTheShopAndARunOpenAllFourBoxesOnceTheLastWithDiamonds()
 	{
-		Play p = Menu(19).Do(M + "Share Login.Share", M + "Goto/ChooseRole/Ensure Login.Ensure", "click " + Prop + "3/BuyBtn Login.BuyFly6",
-			M + "Pet Login.ShowPet", Pets + "Pet_item_0/BuyBtn_0 Login.BuyPet", "click MainLogin/PetUI/YesOrNo/Yes0 Login.EnBuyPet",
+		Play p = Menu(19).Do(M + "Share Login.Share", M + "Goto/ChooseMap/Ensure Login.Ensure", "click " + Prop + "3/BuyBtn Login.BuyFly6",
+			M + "PetBtn Login.ShowPet", Pets + "Pet_item_0/BuyBtn_0 Login.BuyPet", "click MainLogin/PetUI/YesOrNo/Yes0 Login.EnBuyPet",
 			Pets + "Pet_egg/BuyeggBtn Login.BuyEgg", "click MainLogin/PetUI/YesOrNoegg/Yes Login.EnBuyEgg", Pets + "Pet_egg/Hatch Login.ShowPetHatch",
 			"click MainLogin/Pethatch/Gegeda/BuyBtn Login.BuyGegeda", "click MainLogin/Pethatch/YesOrNoGegeda/Yes Login.EnBuyGegeda",
 			"click MainLogin/Pethatch/Start_btn Login.StartHatch MainLogin/CantHatch", "click MainLogin/hatchSucceed/Back Login.Return",
@@ -251,7 +280,7 @@ public class MenuTests
 		Assert.Equal(gold + 300 + "/50", Money(p));
 		p = Play.Restart().Do("click Intro Inscene.Next", "wait 0.6");
 		Assert.False(p.Shown("MainLogin/GotAchive"));
-		p.Do(M + "Pet Login.ShowPet", Pets + "Pet_item_0/BuyBtn_0 Login.BuyPet", "click MainLogin/PetUI/YesOrNo/Yes0 Login.EnBuyPet");
+		p.Do(M + "PetBtn Login.ShowPet", Pets + "Pet_item_0/BuyBtn_0 Login.BuyPet", "click MainLogin/PetUI/YesOrNo/Yes0 Login.EnBuyPet");
 		Assert.Equal("购买1只宠物", p.Text(Achive + "des"));
 		p.Do("click " + Achive + "Btn_18 Login.PointAchive", Pets + "Pet_item_1/BuyBtn_1 Login.BuyPet", "click MainLogin/PetUI/YesOrNo/Yes1 Login.EnBuyPet");
 		Assert.NotNull(Play.Pref(501));

@@ -69,7 +69,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random(1);
+		// Seeded anew on each start of the program, as the engine does; EngineHost.Reset fixes a seed.
+		static System.Random rng = new System.Random();
 		internal static void Seed(int seed) { rng = new System.Random(seed); }
 		// The upper bound is excluded for ints and included for floats.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
