@@ -190,7 +190,7 @@ public class Login : MonoBehaviour {
 		} else {
 			GameBaseDataManager.SetData (1023, 0);
 		}
-		if(myData.playerId <= Macro.PLAYERNUM - 1 && myData.petId <= Macro.PETNUM - 1 && myData.mountId <= Macro.MOUNTNUM -1)
+		if(ChoiceInShop ())
 		{
 			GameBaseDataManager.SetData<TransData> (1005, myData);
 		}
@@ -202,6 +202,12 @@ public class Login : MonoBehaviour {
 		SetAchiveData ();
 
 		Application.LoadLevel (Application.loadedLevel + 1);
+	}
+
+	// False while a box's trial (an id past the shop's) stands in the choice, which is then not kept.
+	bool ChoiceInShop()
+	{
+		return myData.playerId <= Macro.PLAYERNUM - 1 && myData.petId <= Macro.PETNUM - 1 && myData.mountId <= Macro.MOUNTNUM -1;
 	}
 
 	void SetAchiveData()
@@ -1462,7 +1468,7 @@ public class Login : MonoBehaviour {
 	}
 	void OnApplicationQuit()
 	{
-		if(GameBaseDataManager.IsExistData(1005) && myData.playerId <= Macro.PLAYERNUM - 1 && myData.petId <= Macro.PETNUM - 1 && myData.mountId <= Macro.MOUNTNUM -1)
+		if(GameBaseDataManager.IsExistData(1005) && ChoiceInShop ())
 		{
 			GameBaseDataManager.SetData<TransData> (1005, myData);
 		}
