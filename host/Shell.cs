@@ -208,13 +208,17 @@ public class Shell
 
 	void Show(string path)
 	{
-		GameObject root = path != null ? Resolve(path) : null;
-		if (path != null && root == null)
+		IEnumerable<GameObject> tops = EngineHost.Roots();
+		if (path != null)
 		{
-			output.WriteLine(path + " is missing");
-			return;
+			GameObject root = Resolve(path);
+			if (root == null)
+			{
+				output.WriteLine(path + " is missing");
+				return;
+			}
+			tops = new[] { root };
 		}
-		IEnumerable<GameObject> tops = root != null ? new[] { root } : EngineHost.Roots();
 		foreach (GameObject g in tops) if (g.activeInHierarchy) Show(g, 0);
 	}
 

@@ -8,6 +8,7 @@ public class RunEventsTests
 {
 	const string Seg0 = "Prop_0/Prop_0_", PetGrid = "MainLogin/PetUI/PetGridBack/PetUIGrid/Pet_item_";
 	const string Meter = "Canvas/main/meter_t", Score = "Canvas/main/score_t", Pit = "hit Prop_0/Prop_0_0(Clone)/pit";
+	const string Ensure = "click MainLogin/MainUI Login.Ensure", BuyBox = "click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_0/BuyBtn Login.BuyBox";
 
 	// Plays the tutorial, then the menu commands, then Go; returns once the run has started.
 	static Play Run(int seed, params string[] menu)
@@ -95,7 +96,7 @@ public class RunEventsTests
 	[Fact]
 	public void BoughtDieFlyFliesOnAfterTheCountBeforeTheResults()
 	{
-		Play p = Run(1, "click MainLogin/MainUI Login.Ensure", "click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_4/BuyBtn Login.BuyDiefly",
+		Play p = Run(1, Ensure, "click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_4/BuyBtn Login.BuyDiefly",
 			"click MainLogin/MainUI Login.Return").Do(Pit, "wait 4.1");
 		int meter = Num(p, Meter);
 		Assert.False(p.Shown("Canvas/Rivive") || p.Shown("Canvas/Jiesuan"));
@@ -249,7 +250,7 @@ public class RunEventsTests
 	[Fact]
 	public void FinalScoreCountsThePerMilleRoleAndPetBonusesAndTheBoxPercent()
 	{
-		Play p = Run(5, Pets(0, 0).Concat(new[] { "click MainLogin/MainUI Login.Ensure", "click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_0/BuyBtn Login.BuyBox",
+		Play p = Run(5, Pets(0, 0).Concat(new[] { Ensure, BuyBox,
 			"click MainLogin/MainUI Login.Return" }).ToArray());
 		p.Do("wait 5", Pit, "wait 4.5");
 		Assert.Equal(Final(20 / 1000f + 10 * 1 / 1000f, 50 / 100f).ToString(), p.Text("Canvas/Jiesuan/score_t"));
@@ -259,7 +260,7 @@ public class RunEventsTests
 	[Fact]
 	public void CoinsCountTheBoxPercentInsideTheGoldBonus()
 	{
-		Play p = Run(3, "click MainLogin/MainUI Login.Ensure", "click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_0/BuyBtn Login.BuyBox",
+		Play p = Run(3, Ensure, BuyBox,
 			"click MainLogin/MainUI Login.Return").Do("wait 5", Pit, "wait 4.5");
 		Assert.Equal("+" + (int)(Final(0, 0) * (1 + 10 * 1 / 1000f + 20 / 100f) / 100f), p.Text("Canvas/Jiesuan/coin_t"));
 	}
@@ -268,8 +269,8 @@ public class RunEventsTests
 	[Fact]
 	public void BoxTrialsOfAnUnownedRoleAndPetRunToTheResultsAndAreNotKeptOnQuit()
 	{
-		Play p = Play.Menu(13).Do("click MainLogin/MainUI Login.Ensure");
-		for (int i = 0; i < 3; i++) p.Do("click MainLogin/MainUI/Goto/ChooseProp/PropGridBack/PropUIGrid/Prop_item_0/BuyBtn Login.BuyBox");
+		Play p = Play.Menu(13).Do(Ensure);
+		for (int i = 0; i < 3; i++) p.Do(BuyBox);
 		EngineHost.Quit();
 		TransData kept = GameBaseDataManager.GetData<TransData>(1005);
 		Assert.Equal((0, -1), (kept.playerId, kept.petId));
