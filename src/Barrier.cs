@@ -26,6 +26,7 @@ public class Barrier : MonoBehaviour {
 		{
 			gplayer.LoseShield();
 			gplayer.rigidbody2D.velocity = new Vector2(0f,5f);
+			if(transform.parent != null)
 			transform.parent.gameObject.SetActive(false);
 			Destroy(gameObject);
 		}

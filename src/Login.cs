@@ -425,12 +425,14 @@ public class Login : MonoBehaviour {
 		case 1:
 			gold_n -= price;
 			Gold_t.text = gold_n.ToString ();
+			GameBaseDataManager.SetData (1000, gold_n);
 			break;
 		case 2:
 		case 3:
 		case 4:
 			diamond_n -= price;
 			Diamond_t.text = diamond_n.ToString ();
+			GameBaseDataManager.SetData (1002, diamond_n);
 			break;
 		}
 		GameBaseDataManager.SetData (500 + petIndex, 0);	
@@ -751,6 +753,8 @@ public class Login : MonoBehaviour {
 			}
 			Gold_t.text = gold_n.ToString ();
 			Diamond_t.text = diamond_n.ToString ();
+			GameBaseDataManager.SetData (1000, gold_n);
+			GameBaseDataManager.SetData (1002, diamond_n);
 
 			GameBaseDataManager.SetData (300 + roleIndex, roleLevel_n);
 			tog.GetComponent<Button> ().interactable = roleLevel_n < int.Parse (Array [roleIndex] [5]);
@@ -1029,6 +1033,7 @@ public class Login : MonoBehaviour {
 		case 3:
 			rewardGoldNum_t.text = "获得2000";
 			UseMoney(WorldData.DATA_Gold, -2000);
+			UseMoney(WorldData.DATA_Diamond, -5);
 			Invoke("ShowRewardDiamond",2);
 			break;
 		}
@@ -1042,7 +1047,6 @@ public class Login : MonoBehaviour {
 	{
 		rewardGold_g.SetActive (false);
 		rewardDiamond_g.SetActive (true);
-		UseMoney(WorldData.DATA_Diamond, -5);
 		Invoke("HideRewardDiamond",2);
 	}
 	void HideRewardDiamond()
@@ -1250,8 +1254,8 @@ public class Login : MonoBehaviour {
 				break;
 
 			}
+			BuyProp_task ();
 		}
-		BuyProp_task ();
 	}
 
 	void HideAddtext()
@@ -1269,7 +1273,7 @@ public class Login : MonoBehaviour {
 			UseMoney(WorldData.DATA_Gold, i);
 			achiveNums [4] += i;
 			BuyProp_A ();
-			achiveNums [10]++;
+			BuyProp_task ();
 		}
 		for (int i = 0; i < Macro.PropNum; i++) {
 			if (gold_n < int.Parse (PropArray [i] [3])) {
@@ -1277,7 +1281,6 @@ public class Login : MonoBehaviour {
 			}
 		}
 		tog.GetComponent<Button>().interactable = PlayerController.shieldnum < 3;
-		BuyProp_task ();
 	}
 
 	public void BuyFly3(GameObject tog)
@@ -1288,7 +1291,6 @@ public class Login : MonoBehaviour {
 			UseMoney(WorldData.DATA_Gold, i);
 			achiveNums [4] += i;
 			BuyProp_A ();
-			achiveNums [10]++;
 			PlayerController.flyTime = 3;
 			PlayerController.luckFly = true;
 			HideButtun ();
@@ -1296,8 +1298,8 @@ public class Login : MonoBehaviour {
 			Proplist [3].buyBtn.interactable = false;
 			Proplist [2].num_t.text = "1/1";
 			Proplist [2].num1_t.text = "1";
+			BuyProp_task ();
 		}
-		BuyProp_task ();
 	}
 	public void BuyFly6(GameObject tog)
 	{
@@ -1307,7 +1309,6 @@ public class Login : MonoBehaviour {
 			UseMoney(WorldData.DATA_Diamond, i);	
 			achiveNums [4] += i;
 			BuyProp_A ();
-			achiveNums [10]++;
 			PlayerController.flyTime = 6;
 			PlayerController.luckFly = true;
 			HideButtun ();
@@ -1315,9 +1316,9 @@ public class Login : MonoBehaviour {
 			Proplist [2].buyBtn.interactable = false;
 			Proplist [3].num_t.text = "1/1";
 			Proplist [3].num1_t.text = "1";
+			BuyProp_task ();
+			GameBaseDataManager.SetData (1501, 1);
 		}
-		BuyProp_task ();
-		GameBaseDataManager.SetData (1501, 1);
 	}
 	public void BuyDiefly(GameObject tog)
 	{
@@ -1327,14 +1328,13 @@ public class Login : MonoBehaviour {
 			UseMoney(WorldData.DATA_Gold, i);
 			achiveNums [4] += i;
 			BuyProp_A ();
-			achiveNums [10]++;
 			PlayerController.diefly = 6;
 			HideButtun ();
 			tog.GetComponent<Button> ().interactable = false;
 			Proplist [4].num_t.text = "1/1";
 			Proplist [4].num1_t.text = "1";
+			BuyProp_task ();
 		}
-		BuyProp_task ();
 	}
 
 
@@ -1474,6 +1474,9 @@ public class Login : MonoBehaviour {
 		}
 		DeleteJudge (1000, gold_n);
 		DeleteJudge (1002, diamond_n);
+		for (int i = 0; i < 14; i++) {
+			DeleteJudge (i, achiveNums [i]);
+		}
 
 	}
 
@@ -1575,7 +1578,7 @@ public class Login : MonoBehaviour {
 			for (int i = 0; i < 3; i++) {
 				Mountlist [mountIndex_c].roles [i].SetActive (false);
 			}
-			Mountlist [mountIndex_c%3].roles [myData.playerId].SetActive (true);
+			Mountlist [mountIndex_c%3].roles [myData.playerId % 4].SetActive (true);
 		} else {
 			Rolelist [myData.playerId % 4].show.SetActive (true);
 		}
@@ -2012,6 +2015,7 @@ public class Login : MonoBehaviour {
 
 	public void Taskshare()
 	{
+		sharenum = int.Parse (GameBaseDataManager.GetData (1511));
 		sharenum++;
 		GameBaseDataManager.SetData (1511, sharenum);
 	}

@@ -16,10 +16,10 @@ public class PropController : MonoBehaviour {
             gameObject.SetActive(false);
         }
         RunProject.Player rPlayer = other.GetComponent<RunProject.Player>();
-        if (rPlayer != null) {
+        if (rPlayer != null && GetComponent<SpriteRenderer>().enabled) {
             //发射获得道具的通知
             NotificationCenter.DefaultCenter().PostNotification(this, RunProject.EventStr.GETPROP, pPropData);
-            // Only the sprite is hidden, so the trigger can still fire again.
+            // Only the sprite is hidden; a hidden prop gives nothing until its segment is reused.
             GetComponent<SpriteRenderer>().enabled = false;
         }
     }

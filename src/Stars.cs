@@ -42,7 +42,7 @@ public class Stars : MonoBehaviour {
             }
 
             //这里加入增加分数的代码
-            int score = PlayerController.Instance.starScore[0];
+            int score = PlayerController.Instance.starScore[(int)myScore];
             PlayerController.Instance.AddScore(score);
             NotificationCenter.DefaultCenter().PostNotification(this, "PlayVoice");
             GetComponent<SpriteRenderer>().enabled = false;

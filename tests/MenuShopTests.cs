@@ -273,13 +273,16 @@ public class MenuShopTests
 		Assert.False(Pressable(p, Hatch + "/Gegeda/BuyBtn"));
 	}
 
-	// Counters of what the shop sold are kept when the run starts, so achievements count across visits.
+	// Counters of what the shop sold are kept when the game quits or the run starts, so achievements count across visits.
 	[Fact]
-	public void GoKeepsTheShopsAchievementCounters()
+	public void QuitAndGoKeepTheShopsAchievementCounters()
 	{
 		Play p = Menu();
-		p.Do(ShowPet, $"click {Pets}/Pet_item_0/BuyBtn_0 Login.BuyPet", $"click {PY}/Yes0 Login.EnBuyPet",
-			"click MainLogin/PetUI/Ensure_btn Login.Ensure", "click MainLogin/MainUI/Goto/ChooseProp/Go Login.Go");
+		p.Do(ShowPet, $"click {Pets}/Pet_item_0/BuyBtn_0 Login.BuyPet", $"click {PY}/Yes0 Login.EnBuyPet");
+		EngineHost.Quit();
 		Assert.Equal("1", Play.Pref(6));
+		p.Do($"click {Pets}/Pet_item_1/BuyBtn_1 Login.BuyPet", $"click {PY}/Yes1 Login.EnBuyPet",
+			"click MainLogin/PetUI/Ensure_btn Login.Ensure", "click MainLogin/MainUI/Goto/ChooseProp/Go Login.Go");
+		Assert.Equal("2", Play.Pref(6));
 	}
 }

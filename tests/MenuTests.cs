@@ -255,7 +255,7 @@ public class MenuTests
 		int gold = int.Parse(Play.Pref(1000)), diamonds = int.Parse(Play.Pref(1002));
 		for (int i = 0; i < 4; i++) p.Do(Box + i + " Login.GetReward");
 		Assert.Equal("获得2000", p.Text("MainLogin/GiftUI/GetRewardGold/Num"));
-		Assert.Equal((gold + 3800) + "/" + diamonds, Money(p));
+		Assert.Equal((gold + 3800) + "/" + (diamonds + 5), Money(p));
 		p.Do("wait 2.1");
 		Assert.True(p.Shown("MainLogin/GiftUI/GetRewardDiamond"));
 		Assert.Equal((gold + 3800) + "/" + (diamonds + 5), Money(p));
@@ -270,9 +270,9 @@ public class MenuTests
 	{
 		Play p = Menu().Do("click " + Achive + "Btn_0 Login.PointAchive", Go, "wait 4.5");
 		Assert.Equal(("2", "0"), (Play.Pref(1700), Play.Pref(1733)));
-		for (int i = 0; i < 20; i++) p.Do("hit Prop_0/Prop_0_0(Clone)/prop");
+		for (int i = 0; i < 20; i++) p.Do("hit " + p.NextSegment() + "prop");
 		Assert.Equal("1", Play.Pref(1733));
-		p.Do(DieAndReturn);
+		p.Do("hit " + p.NextSegment() + "pit").Do(DieAndReturn.Skip(1).ToArray());
 		Assert.Equal("累计拾取20个道具", p.Text(Achive + "des"));
 		Assert.Equal("2", Play.Pref(1733));
 		int gold = int.Parse(Play.Pref(1000));

@@ -56,6 +56,14 @@ public class Play
 		return new Play(seed).Do("click Intro Inscene.Next").Do(Tutorial);
 	}
 
+	// Streams the run's next prop segment as the edge does, letting the last one go; returns its path.
+	public string NextSegment()
+	{
+		string seg = "Prop_0/" + LevelGenerator.Instance.curprops[0].name + "/";
+		Do("hit Edge " + seg + "SpawnTriggerer", "hit Edge " + seg + "EndTriggerer");
+		return "Prop_0/" + LevelGenerator.Instance.curprops[0].name + "/";
+	}
+
 	public Play Do(params string[] lines)
 	{
 		foreach (string line in lines) shell.Run(line);

@@ -23,11 +23,12 @@ public class RunEventsTests
 			.Prepend("click MainLogin/MainUI Login.ShowPet").Append($"toggle {PetGrid}{chosen}/Toggle_{chosen} Login.OnPetToggleC").Append("click MainLogin/MainUI Login.Return").ToArray();
 	}
 
-	// Streams prop segments, as the edge does, until segment k (and so its prop type) is in the run.
+	// Streams new prop segments until one is segment k (and so has its prop type).
 	static string Seg(Play p, int k)
 	{
-		for (int i = 0; i < 40 && !p.Shown(Seg0 + k + "(Clone)"); i++) p.Do("hit Prop_0/Prop_0_0(Clone)/SpawnTriggerer Edge");
-		return Seg0 + k + "(Clone)/";
+		string seg = p.NextSegment();
+		for (int i = 0; i < 40 && seg != Seg0 + k + "(Clone)/"; i++) seg = p.NextSegment();
+		return seg;
 	}
 
 	static int Num(Play p, string path) { return int.Parse(p.Text(path).TrimEnd('m')); }
@@ -210,20 +211,20 @@ public class RunEventsTests
 	// Flies (the fly prop, speed 25) to map 0's end, 1000 m, and waits for the draw's boxes.
 	static Play ClearMap0(Play p)
 	{
-		string fly = Seg(p, 4) + "prop";
-		for (int i = 0; i < 5; i++) p.Do("hit " + fly, "wait 6");
-		p.Do("hit " + fly, "wait 3");
+		for (int i = 0; i < 5; i++) p.Do("hit " + Seg(p, 4) + "prop", "wait 6");
+		p.Do("hit " + Seg(p, 4) + "prop", "wait 3");
 		Assert.True(p.Shown("Canvas/Piao"));
-		p.Do("wait 3", "hit " + fly, "wait 4");
+		p.Do("wait 3", "hit " + Seg(p, 4) + "prop");
+		for (int i = 0; i < 40 && !p.Shown("Canvas/Luck_0"); i++) p.Do("wait 0.1");
 		Assert.True(p.Shown("Canvas/Luck_0"));
-		return p.Do("wait 3");
+		return p.Do("wait 3.8");
 	}
 
-	// Seed 1, drawn 1.8 s after the boxes show: the 5000-gold band (item_6).
+	// Seed 1, drawn 1.2 s after the boxes show: the 5000-gold band (item_6).
 	[Fact]
 	public void ClearingTheMapBringsBannerAndLuckyDrawAndOpensTheNextMap()
 	{
-		Play p = ClearMap0(Run(1)).Do("wait 1.8", "click Canvas/Luck_2/box_0 UIController.Pointluck", "wait 1.6");
+		Play p = ClearMap0(Run(1)).Do("wait 1.2", "click Canvas/Luck_2/box_0 UIController.Pointluck", "wait 1.6");
 		Assert.Equal("8000", Play.Pref(1000));
 		Assert.True(p.Shown("Canvas/Luck_2/page/Image_0/item_6"));
 		p.Do("click Canvas/Luck_2/page/Ok UIController.Eusureluck", "click Canvas/main/PauseBtn UIController.Pause", "click Canvas/Pause/Return UIController.RetrnLogin_p", "wait 4");
@@ -235,11 +236,11 @@ public class RunEventsTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// Seed 1, drawn 7.5 s after the boxes show: the 20-diamond band (item_0).
+	// Seed 1, drawn 3 s after the boxes show: the 20-diamond band (item_0).
 	[Fact]
 	public void LuckyDrawDiamondBandStoresTwentyDiamondsAndAClearedMapDrawsNoMore()
 	{
-		Play p = ClearMap0(Run(1)).Do("wait 7.5", "click Canvas/Luck_2/box_1 UIController.Pointluck", "wait 1.6");
+		Play p = ClearMap0(Run(1)).Do("wait 3", "click Canvas/Luck_2/box_1 UIController.Pointluck", "wait 1.6");
 		Assert.Equal("70", Play.Pref(1002));
 		Assert.True(p.Shown("Canvas/Luck_2/page/Image_0/item_0"));
 		p.Do("click Canvas/Luck_2/page/Ok UIController.Eusureluck", "wait 3");
@@ -279,6 +280,20 @@ public class RunEventsTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// Seed 6's box: a trial of role 2, shown on the chosen mount back in the menu and in the run.
+	[Fact]
+	public void ABoxsRoleTrialRidesTheChosenMount()
+	{
+		const string M = "MainLogin/MountUI/MountGridBack/MountUIGrid/Mount_item_0/";
+		Play p = Play.Menu(6).Do("click MainLogin/MainUI/MountBtn Login.ShowMount", $"click {M}BuyBtn_0 Login.BuyMount",
+			"click MainLogin/MountUI/YesOrNo/Yes0 Login.EnBuyMount", $"toggle {M}Toggle_0 Login.OnMountToggleC", "click MainLogin/MountUI/Ensure_btn Login.Ensure",
+			BuyBox, "click MainLogin/MainUI/Goto/ChooseProp/Back Login.Return");
+		Assert.True(p.Shown("MainLogin/MainUI/Goto/Mount_0/Role_2"));
+		p.Do("click MainLogin/MainUI/Goto/ChooseMap/Next Login.Go", "wait 3");
+		Assert.True(p.Shown("Mounts/Mount_0/Player_2"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	[Fact]
 	public void FlightLateInTheRunEndsAtTheRampsTopSpeed()
 	{
@@ -301,9 +316,9 @@ public class RunEventsTests
 	public void TwentyPickupsInARunEarnTheirAchievement()
 	{
 		Play p = Run(1);
-		for (int i = 0; i < 19; i++) p.Do("hit " + Seg0 + "0(Clone)/prop");
+		for (int i = 0; i < 19; i++) p.Do("hit " + p.NextSegment() + "prop");
 		Assert.Equal("0", Play.Pref(1733));
-		p.Do("hit " + Seg0 + "0(Clone)/prop");
+		p.Do("hit " + p.NextSegment() + "prop");
 		Assert.Equal("1", Play.Pref(1733));
 	}
 
@@ -311,7 +326,7 @@ public class RunEventsTests
 	[Fact]
 	public void LuckyDrawPropBandCountsItsRewardForANewPlayer()
 	{
-		Play p = ClearMap0(Run(1)).Do("wait 2.1", "click Canvas/Luck_2/box_0 UIController.Pointluck", "wait 1.6");
+		Play p = ClearMap0(Run(1)).Do("wait 1.5", "click Canvas/Luck_2/box_0 UIController.Pointluck", "wait 1.6");
 		Assert.Equal("1", Play.Pref(1007));
 		Assert.True(p.Shown("Canvas/Luck_2/page"));
 		Assert.Empty(EngineHost.Errors);

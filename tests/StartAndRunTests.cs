@@ -285,8 +285,13 @@ public class StartAndRunTests
 		p.Do("hit " + First + "stars/star_0");
 		Assert.InRange(Score(p) - before, 0, 1);
 		Assert.Equal(1f, Gauge(p));
+		p.Find(First + "stars/star_1").GetComponent<global::Stars>().myScore = StarScore.STARS_1;
+		PlayerController.Instance.starScore = new[] { 10, 30 };
+		before = Score(p);
+		p.Do("hit " + First + "stars/star_1");
+		Assert.InRange(Score(p) - before, 30, 31);
 		p.Do("hit Edge " + First + "SpawnTriggerer", "hit Edge " + First + "EndTriggerer");
-		Stars(p, 598);
+		Stars(p, 597);
 		Assert.Equal(599f, Gauge(p));
 		Assert.Equal("0", Play.Pref(1710));
 		Stars(p, 1);
