@@ -44,7 +44,7 @@ public class StartAndRunTests
 		{
 			string seg = Segment(p, "Prop_0");
 			for (int i = 0; i < 3 && n < count; i++, n++) p.Do("hit " + seg + "stars/star_" + i);
-			p.Do("hit Edge " + seg + "SpawnTriggerer", "hit Edge " + seg + "EndTriggerer");
+			p.NextSegment();
 		}
 	}
 
