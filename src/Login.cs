@@ -423,16 +423,12 @@ public class Login : MonoBehaviour {
 		{
 		case 0:
 		case 1:
-			gold_n -= price;
-			Gold_t.text = gold_n.ToString ();
-			GameBaseDataManager.SetData (1000, gold_n);
+			UseMoney(WorldData.DATA_Gold, price);
 			break;
 		case 2:
 		case 3:
 		case 4:
-			diamond_n -= price;
-			Diamond_t.text = diamond_n.ToString ();
-			GameBaseDataManager.SetData (1002, diamond_n);
+			UseMoney(WorldData.DATA_Diamond, price);
 			break;
 		}
 		GameBaseDataManager.SetData (500 + petIndex, 0);	
@@ -745,16 +741,12 @@ public class Login : MonoBehaviour {
 			switch (roleIndex) {
 			case 0:
 			case 1:
-				gold_n -= price;
+				UseMoney(WorldData.DATA_Gold, price);
 				break;
 			case 2:
-				diamond_n -= price;
+				UseMoney(WorldData.DATA_Diamond, price);
 				break;
 			}
-			Gold_t.text = gold_n.ToString ();
-			Diamond_t.text = diamond_n.ToString ();
-			GameBaseDataManager.SetData (1000, gold_n);
-			GameBaseDataManager.SetData (1002, diamond_n);
 
 			GameBaseDataManager.SetData (300 + roleIndex, roleLevel_n);
 			tog.GetComponent<Button> ().interactable = roleLevel_n < int.Parse (Array [roleIndex] [5]);
