@@ -27,7 +27,7 @@ public class Guide : MonoBehaviour {
 	void Start () {
 		instance=this;
 		// Once key 1020 exists the tutorial is skipped, and the scene lookups below never run.
-		if(GameBaseDataManager.IsExistData(1020))
+		if(GameBaseDataManager.IsExistData((int)RunProject.WorldData.DATA_FirstIn))
 		{
 			StartGame();
 		}
@@ -134,14 +134,14 @@ public class Guide : MonoBehaviour {
 		end_g.SetActive(true);
 	}
 	public void StartGame(){
-		int key1700=int.Parse(GameBaseDataManager.GetData(1700));
+		int newbieState=int.Parse(GameBaseDataManager.GetData((int)RunProject.AchiveGot.ACHGOT_0));
 		// Keys 1020 and 1700 are written only when 1700 is neither 2 nor 3; int.Parse throws if
 		// the stored value is not a number.
-		if(key1700!=2 && key1700!=3)
+		if(newbieState!=2 && newbieState!=3)
 		{
-			GameBaseDataManager.SetData(1700,1);
+			GameBaseDataManager.SetData((int)RunProject.AchiveGot.ACHGOT_0,1);
 			NotificationCenter.DefaultCenter().PostNotification(this,"Chulaizhadao");
-			GameBaseDataManager.SetData(1020,1);
+			GameBaseDataManager.SetData((int)RunProject.WorldData.DATA_FirstIn,1);
 		}
 		RealCanves.SetActive(true);
 		foreach(GameObject hide in hides)

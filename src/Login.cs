@@ -181,24 +181,24 @@ public class Login : MonoBehaviour {
 		loading_g.SetActive (true);
 		PlayBtnVoice ();
 		if (voiceOn) {
-			GameBaseDataManager.SetData (1022, 1);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Voice, 1);
 		} else {
-			GameBaseDataManager.SetData (1022, 0);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Voice, 0);
 		}
 		if (musicOn) {
-			GameBaseDataManager.SetData (1023, 1);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Music, 1);
 		} else {
-			GameBaseDataManager.SetData (1023, 0);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Music, 0);
 		}
 		if(ChoiceInShop ())
 		{
-			GameBaseDataManager.SetData<TransData> (1005, myData);
+			GameBaseDataManager.SetData<TransData> ((int)WorldData.DATA_TransData, myData);
 		}
-		GameBaseDataManager.SetData<TransData> (1009, myData);
+		GameBaseDataManager.SetData<TransData> ((int)WorldData.DATA_OneceData, myData);
 		print (myData.playerId+"       playerId"+myData.petId+"petid     "+myData.mountId+"mountid");
 
-		GameBaseDataManager.SetData (1000, gold_n);
-		GameBaseDataManager.SetData (1002, diamond_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_Gold, gold_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_Diamond, diamond_n);
 		SetAchiveData ();
 
 		Application.LoadLevel (Application.loadedLevel + 1);
@@ -219,13 +219,13 @@ public class Login : MonoBehaviour {
 
 	void ShowMapChoose()
 	{
-		if(!GameBaseDataManager.IsExistData (100))
+		if(!GameBaseDataManager.IsExistData ((int)MapType.MAP_m0))
 		{
-			GameBaseDataManager.SetData (100,0);
+			GameBaseDataManager.SetData ((int)MapType.MAP_m0,0);
 		}
 		for (int i = 0; i < 5; i++) {
 			Toggle mapTog = mapGrid_t.FindChild ("MapToggle_" + i).GetComponent<Toggle> ();
-			mapTog.interactable = GameBaseDataManager.IsExistData (100 + i);	
+			mapTog.interactable = GameBaseDataManager.IsExistData ((int)MapType.MAP_m0 + i);	
 			if (myData.mapId == i) {
 				mapTog.isOn = true;
 			}
@@ -234,22 +234,22 @@ public class Login : MonoBehaviour {
 
 	void ShowRoleChoose()
 	{
-		if(!GameBaseDataManager.IsExistData (200))
+		if(!GameBaseDataManager.IsExistData ((int)PlayerType.PLAYER_p0))
 		{
-			GameBaseDataManager.SetData (200,0);
+			GameBaseDataManager.SetData ((int)PlayerType.PLAYER_p0,0);
 		}
 		for (int i = 0; i < Macro.PLAYERNUM; i++) {
 			int roleLevel = 1;
-			if (!GameBaseDataManager.IsExistData (300 + i)) {
+			if (!GameBaseDataManager.IsExistData ((int)PlayerLevel.PLAYER_l0 + i)) {
 				roleLevel = 1;
 				if (i == 0) {
-					GameBaseDataManager.SetData (300 + i, 1);
+					GameBaseDataManager.SetData ((int)PlayerLevel.PLAYER_l0 + i, 1);
 				}
 			} else {
-				roleLevel = int.Parse (GameBaseDataManager.GetData (300+i));
+				roleLevel = int.Parse (GameBaseDataManager.GetData ((int)PlayerLevel.PLAYER_l0+i));
 			}
 			Rolelist [i].upgrideBtn_g.GetComponent<Button> ().interactable = roleLevel < int.Parse (Array[i][5]);
-			if (!GameBaseDataManager.IsExistData (200 + i)) {	
+			if (!GameBaseDataManager.IsExistData ((int)PlayerType.PLAYER_p0 + i)) {	
 				Rolelist [i].buyBtn_g.SetActive (true);
 				Rolelist [i].chooseToggle_g.SetActive (false);
 				Rolelist [i].upgrideBtn_g.SetActive (false);
@@ -315,8 +315,8 @@ public class Login : MonoBehaviour {
 			UseMoney(WorldData.DATA_Diamond, price);
 			break;
 		}
-		GameBaseDataManager.SetData (200 + roleIndex, 0);	
-		GameBaseDataManager.SetData (300+roleIndex, 1);
+		GameBaseDataManager.SetData ((int)PlayerType.PLAYER_p0 + roleIndex, 0);	
+		GameBaseDataManager.SetData ((int)PlayerLevel.PLAYER_l0+roleIndex, 1);
 		RoleYesOrNo_g.SetActive (false);
 		ShowRoleChoose ();
 		if (roleIndex == 2) {
@@ -342,12 +342,12 @@ public class Login : MonoBehaviour {
 		leftPet = false;
 		for (int i = 0; i < Macro.PETNUM; i++) {
 			int petLevel = 0;
-			if (!GameBaseDataManager.IsExistData (400 + i)) {
+			if (!GameBaseDataManager.IsExistData ((int)PetLevel.PET_L_p1 + i)) {
 				petLevel = 0;
 			} else {
-				petLevel = int.Parse (GameBaseDataManager.GetData (400+i));
+				petLevel = int.Parse (GameBaseDataManager.GetData ((int)PetLevel.PET_L_p1+i));
 			}
-			if (!GameBaseDataManager.IsExistData (500 + i)) {	
+			if (!GameBaseDataManager.IsExistData ((int)PetType.PET_pet1 + i)) {	
 				Petlist [i].buyBtn_g.SetActive (true);
 				Petlist [i].icon_0.SetActive (false);
 				Petlist [i].icon_1.SetActive (true);
@@ -376,7 +376,7 @@ public class Login : MonoBehaviour {
 			}
 
 			if (i < Macro.PETNUM - 1) {
-				Petlist [i + 1].buyBtn_b.interactable = GameBaseDataManager.IsExistData (500 + i);
+				Petlist [i + 1].buyBtn_b.interactable = GameBaseDataManager.IsExistData ((int)PetType.PET_pet1 + i);
 			}
 			Petlist [i].skill_t.text = PetsArray [i] [7];
 			if (petLevel > 0 && petLevel < int.Parse (PetsArray [i] [4])) {
@@ -431,8 +431,8 @@ public class Login : MonoBehaviour {
 			UseMoney(WorldData.DATA_Diamond, price);
 			break;
 		}
-		GameBaseDataManager.SetData (500 + petIndex, 0);	
-		GameBaseDataManager.SetData (400+petIndex, 1);
+		GameBaseDataManager.SetData ((int)PetType.PET_pet1 + petIndex, 0);	
+		GameBaseDataManager.SetData ((int)PetLevel.PET_L_p1+petIndex, 1);
 		PetYesOrNo_g.SetActive (false);
 		achiveNums [6]++;
 		if (achiveNums [6] >= 5) {
@@ -467,7 +467,7 @@ public class Login : MonoBehaviour {
 	public void StartHatch(GameObject cantHatch)
 	{
 		PlayBtnVoice ();
-		if (!GameBaseDataManager.IsExistData (500)) {
+		if (!GameBaseDataManager.IsExistData ((int)PetType.PET_pet1)) {
 			cantHatch.SetActive (true);
 			return;
 		}
@@ -475,7 +475,7 @@ public class Login : MonoBehaviour {
 		HatchSucceed_g.SetActive (true);
 		int maxPet = 0;
 		for (int i = 0; i < Macro.PETNUM; i++) {
-			if (GameBaseDataManager.IsExistData (500 + i)) {
+			if (GameBaseDataManager.IsExistData ((int)PetType.PET_pet1 + i)) {
 				maxPet = i;
 			}
 		}
@@ -485,9 +485,9 @@ public class Login : MonoBehaviour {
 		achiveNums [7]++;
 		if(achiveNums[7]>=10){GetAchive(22);}
 		GetAchive (21);
-		int level_n = int.Parse (GameBaseDataManager.GetData (400 + indexTemp));
+		int level_n = int.Parse (GameBaseDataManager.GetData ((int)PetLevel.PET_L_p1 + indexTemp));
 		level_n++;
-		GameBaseDataManager.SetData (400 + indexTemp, level_n);
+		GameBaseDataManager.SetData ((int)PetLevel.PET_L_p1 + indexTemp, level_n);
 		Succeed_des_t.text = "Lv  " + level_n + "   " + PetsArray [indexTemp] [1];
 		print (level_n + "   " + PetsArray [indexTemp] [1]);
 		Succeed_skill_t.text = PetsArray [indexTemp] [7];
@@ -497,15 +497,15 @@ public class Login : MonoBehaviour {
 		}
 		geGeDa_n--;
 		egg_n--;
-		GameBaseDataManager.SetData (1004, geGeDa_n);
-		GameBaseDataManager.SetData (1003, egg_n);
-		GameBaseDataManager.SetData (1509, 1);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_GeGeDa, geGeDa_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_EggNum, egg_n);
+		GameBaseDataManager.SetData ((int)GiftType.GIFT_g9, 1);
 	}
 
 	int ResetRange(int _max)
 	{
 		int indexTemp = UnityEngine.Random.Range (0, _max);
-		if(int.Parse (GameBaseDataManager.GetData (400 + indexTemp)) == int.Parse (PetsArray [indexTemp] [4])) {
+		if(int.Parse (GameBaseDataManager.GetData ((int)PetLevel.PET_L_p1 + indexTemp)) == int.Parse (PetsArray [indexTemp] [4])) {
 			indexTemp = ResetRange (_max);
 		}
 		return indexTemp;
@@ -529,7 +529,7 @@ public class Login : MonoBehaviour {
 		PlayBtnVoice ();
 		UseMoney(WorldData.DATA_Gold, price);	
 		egg_n++;
-		GameBaseDataManager.SetData (1003, egg_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_EggNum, egg_n);
 		YesOrNoegg_g.SetActive (false);
 		ShowPetChoose ();
 	}
@@ -550,7 +550,7 @@ public class Login : MonoBehaviour {
 		PlayBtnVoice ();
 		UseMoney(WorldData.DATA_Diamond, price);	
 		geGeDa_n++;
-		GameBaseDataManager.SetData (1004, geGeDa_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_GeGeDa, geGeDa_n);
 		YesOrNoGegeda_g.SetActive (false);
 		ShowPetHatch ();
 	}
@@ -581,7 +581,7 @@ public class Login : MonoBehaviour {
 	void ShowMountChoose()
 	{
 		for (int i = 0; i < Macro.MOUNTNUM; i++) {
-			if (!GameBaseDataManager.IsExistData (600 + i)) {	
+			if (!GameBaseDataManager.IsExistData ((int)MountType.MOUNT_m0 + i)) {	
 				Mountlist [i].buyBtn_g.SetActive (true);
 				Mountlist [i].chooseToggle_g.SetActive (false);
 				Mountlist [i].icon_0.SetActive (false);
@@ -648,7 +648,7 @@ public class Login : MonoBehaviour {
 			UseMoney(WorldData.DATA_Diamond, price);
 			break;
 		}
-		GameBaseDataManager.SetData (600  + mountIndex, 0);		
+		GameBaseDataManager.SetData ((int)MountType.MOUNT_m0  + mountIndex, 0);		
 		MountYesOrNo_g.SetActive (false);
 		ShowMountChoose ();
 		achiveNums [5]++;
@@ -685,7 +685,7 @@ public class Login : MonoBehaviour {
 
 			if (roleIndex == i) {
 				role_g.SetActive (true);
-				roleLevel = int.Parse (GameBaseDataManager.GetData (300 + i));
+				roleLevel = int.Parse (GameBaseDataManager.GetData ((int)PlayerLevel.PLAYER_l0 + i));
 				roledescribe_t.text = "Lv" + roleLevel + "    " + Array [i] [1];
 				roleskill_t.text = Array [i] [9];
 				RolelevelSlider.maxValue = int.Parse (Array [i] [5]);
@@ -735,7 +735,7 @@ public class Login : MonoBehaviour {
 	{
 		PlayBtnVoice ();
 		int roleIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
-		int roleLevel_n = int.Parse (GameBaseDataManager.GetData (300 + roleIndex));
+		int roleLevel_n = int.Parse (GameBaseDataManager.GetData ((int)PlayerLevel.PLAYER_l0 + roleIndex));
 		if (roleLevel_n < int.Parse (Array [roleIndex] [5])) {
 			roleLevel_n++;
 			switch (roleIndex) {
@@ -748,7 +748,7 @@ public class Login : MonoBehaviour {
 				break;
 			}
 
-			GameBaseDataManager.SetData (300 + roleIndex, roleLevel_n);
+			GameBaseDataManager.SetData ((int)PlayerLevel.PLAYER_l0 + roleIndex, roleLevel_n);
 			tog.GetComponent<Button> ().interactable = roleLevel_n < int.Parse (Array [roleIndex] [5]);
 			ShowRoleUpgrade (tog);
 			roleUpteXiao_g.SetActive(false);
@@ -886,16 +886,16 @@ public class Login : MonoBehaviour {
 
 	void ShowGiftData()
 	{
-		int yingXiao_int = int.Parse (GameBaseDataManager.GetData (1021));
+		int yingXiao_int = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_Lastdate));
 		DateTime now = DateTime.Now;
 		int n_int = int.Parse (now.Year.ToString ("00") + now.Month.ToString ("00") + now.Day.ToString ("00"));
 		TaskData nowTask = new TaskData ();
 		if (n_int - yingXiao_int >= 1) {
-			GameBaseDataManager.SetData (1021,n_int);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Lastdate,n_int);
 			GiftNum = new List<int> ();
 			GiftIndex = new List<int> ();
 			for (int i = 0; i < 13; i++) {
-				GameBaseDataManager.SetData (1500 + i , 0);
+				GameBaseDataManager.SetData ((int)GiftType.GIFT_g0 + i , 0);
 				GameBaseDataManager.SetData (1600 + i , 0);
 			}
 			for(int j = 0; j < Macro.TASKNUM; j++){
@@ -912,21 +912,21 @@ public class Login : MonoBehaviour {
 			for (int i = 0; i < 6; i++) {
 				nowTask._index_s.Add (GiftIndex [i]);
 			}
-			GameBaseDataManager.SetData<TaskData> (1011, nowTask);
+			GameBaseDataManager.SetData<TaskData> ((int)WorldData.DATA_Task, nowTask);
 			giftPoint = 0;
 			GiftSlider.value = 0;
-			GameBaseDataManager.SetData (1012, giftPoint);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_GiftPoint, giftPoint);
 			for (int i = 0; i < 4; i++) {
-				GameBaseDataManager.SetData (1013+i, 0);
+				GameBaseDataManager.SetData ((int)WorldData.DATA_Gift_0+i, 0);
 			}
 		}
-		nowTask = GameBaseDataManager.GetData<TaskData> (1011);
+		nowTask = GameBaseDataManager.GetData<TaskData> ((int)WorldData.DATA_Task);
 
-		giftPoint = int.Parse (GameBaseDataManager.GetData (1012));
+		giftPoint = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_GiftPoint));
 		Giftlist [0].content_t.text = TaskArray[11][2];
 		Giftlist [0].point_t.text = TaskArray[11][1];
 		Giftlist [0].giftSlider.maxValue = int.Parse (TaskArray[11][3]);
-		Giftlist [0].giftSlider.value = int.Parse (GameBaseDataManager.GetData (1511));
+		Giftlist [0].giftSlider.value = int.Parse (GameBaseDataManager.GetData ((int)GiftType.GIFT_g11));
 		Giftlist [0].getPoint.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData (1611)) == 0);
 		Giftlist [0].got_T.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData (1611)) == 1);
 		if (Giftlist [0].giftSlider.value >= Giftlist [0].giftSlider.maxValue) {
@@ -940,11 +940,11 @@ public class Login : MonoBehaviour {
 			Giftlist [i].content_t.text = TaskArray [taskIndex] [2];
 			Giftlist [i].point_t.text = TaskArray [taskIndex] [1];
 			Giftlist [i].giftSlider.maxValue = int.Parse (TaskArray [taskIndex] [3]);
-			if (GameBaseDataManager.GetData (1500 + i) != null) {
-				Giftlist [i].giftSlider.value = int.Parse (GameBaseDataManager.GetData (1500 + taskIndex));
+			if (GameBaseDataManager.GetData ((int)GiftType.GIFT_g0 + i) != null) {
+				Giftlist [i].giftSlider.value = int.Parse (GameBaseDataManager.GetData ((int)GiftType.GIFT_g0 + taskIndex));
 			}
-			Giftlist [i].getPoint.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData (1500 + taskIndex + 100)) == 0);
-			Giftlist [i].got_T.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData (1500 + taskIndex +100)) == 1);
+			Giftlist [i].getPoint.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData ((int)GiftType.GIFT_g0 + taskIndex + 100)) == 0);
+			Giftlist [i].got_T.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData ((int)GiftType.GIFT_g0 + taskIndex +100)) == 1);
 			if (Giftlist [i].giftSlider.value >= Giftlist [i].giftSlider.maxValue) {
 				Giftlist [i].getPoint.interactable = true;
 			} else {
@@ -959,7 +959,7 @@ public class Login : MonoBehaviour {
 			}else{
 				GiftGotlist [i].CloseBox_btn.interactable = false;
 			}
-			if(int.Parse(GameBaseDataManager.GetData(1013+i)) == 0){
+			if(int.Parse(GameBaseDataManager.GetData((int)WorldData.DATA_Gift_0+i)) == 0){
 				GiftGotlist [i].CloseBox_btn.gameObject.SetActive (true);
 				GiftGotlist [i].KaiBox.SetActive (false);
 			}else{
@@ -972,7 +972,7 @@ public class Login : MonoBehaviour {
 	public void GetGift(GameObject btn)
 	{
 		PlayBtnVoice ();
-		TaskData nowTask = GameBaseDataManager.GetData<TaskData> (1011);
+		TaskData nowTask = GameBaseDataManager.GetData<TaskData> ((int)WorldData.DATA_Task);
 		Button btnTemp = btn.transform.FindChild ("Getpoint").GetComponent<Button> ();
 		string nameT = btn.name;
 		int index_n = int.Parse (btn.name.Substring (nameT.Length - 1, 1));
@@ -980,16 +980,16 @@ public class Login : MonoBehaviour {
 		if (index_n > 0) {
 			taskIndex = nowTask._index_s [index_n - 1];
 		}
-		GameBaseDataManager.SetData(1500+taskIndex+100,1);
+		GameBaseDataManager.SetData((int)GiftType.GIFT_g0+taskIndex+100,1);
 		btnTemp.interactable = false;
-		giftPoint = int.Parse (GameBaseDataManager.GetData (1012));
+		giftPoint = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_GiftPoint));
 		giftPoint += int.Parse (TaskArray[taskIndex][1]);
 		Giftlist [index_n].got_T.gameObject.SetActive (true);
 		Giftlist [index_n].getPoint.gameObject.SetActive (false);
 		GiftSlider.value = giftPoint;
-		GameBaseDataManager.SetData (1012,giftPoint);
-		GameBaseDataManager.SetData (1500 + taskIndex, int.Parse (TaskArray[taskIndex][3]));
-		GameBaseDataManager.SetData (1500 + taskIndex + 100, 1);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_GiftPoint,giftPoint);
+		GameBaseDataManager.SetData ((int)GiftType.GIFT_g0 + taskIndex, int.Parse (TaskArray[taskIndex][3]));
+		GameBaseDataManager.SetData ((int)GiftType.GIFT_g0 + taskIndex + 100, 1);
 		ShowGiftData ();
 	}
 	public void GetReward(GameObject btn)
@@ -999,7 +999,7 @@ public class Login : MonoBehaviour {
 		int index_n = int.Parse (btn.name.Substring (nameTemp.Length - 1, 1));
 		GiftGotlist [index_n].CloseBox_btn.gameObject.SetActive (false);
 		GiftGotlist [index_n].KaiBox.SetActive (true);
-		GameBaseDataManager.SetData (1013+index_n, 1);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_Gift_0+index_n, 1);
 		CancelInvoke("HideRewardGold");
 		CancelInvoke("ShowRewardDiamond");
 		rewardGold_g.SetActive (false);
@@ -1087,7 +1087,7 @@ public class Login : MonoBehaviour {
 			}
 		}
 
-		if(!GameBaseDataManager.IsExistData (1007))
+		if(!GameBaseDataManager.IsExistData ((int)WorldData.DATA_Fly_3))
 		{
 			Proplist [2].buyBtn.interactable = false;
 			Proplist [2].num_t.text = "0/1";
@@ -1095,14 +1095,14 @@ public class Login : MonoBehaviour {
 		}
 		else
 		{
-			int propNum = int.Parse(GameBaseDataManager.GetData(1007));
+			int propNum = int.Parse(GameBaseDataManager.GetData((int)WorldData.DATA_Fly_3));
 			Proplist [2].buyBtn.interactable = propNum == 1;
 			Proplist [2].num_t.text = propNum+"/1";
 			Proplist [2].num1_t.text = propNum.ToString();
 
 		}
 
-		if(!GameBaseDataManager.IsExistData (1008))
+		if(!GameBaseDataManager.IsExistData ((int)WorldData.DATA_Fly_6))
 		{						
 			Proplist [3].buyBtn.interactable = false;
 			Proplist [3].num_t.text = "0/1";
@@ -1110,7 +1110,7 @@ public class Login : MonoBehaviour {
 		}
 		else
 		{
-			int propNum = int.Parse(GameBaseDataManager.GetData(1008));
+			int propNum = int.Parse(GameBaseDataManager.GetData((int)WorldData.DATA_Fly_6));
 			Proplist [3].buyBtn.interactable = propNum == 1;
 			Proplist [3].num_t.text = propNum+"/1";
 			Proplist [3].num1_t.text = propNum.ToString();
@@ -1309,7 +1309,7 @@ public class Login : MonoBehaviour {
 			Proplist [3].num_t.text = "1/1";
 			Proplist [3].num1_t.text = "1";
 			BuyProp_task ();
-			GameBaseDataManager.SetData (1501, 1);
+			GameBaseDataManager.SetData ((int)GiftType.GIFT_g1, 1);
 		}
 	}
 	public void BuyDiefly(GameObject tog)
@@ -1347,7 +1347,7 @@ public class Login : MonoBehaviour {
 
 	void GetAchive(int _id)
 	{
-		int achiveI = int.Parse (GameBaseDataManager.GetData (1700 + _id));
+		int achiveI = int.Parse (GameBaseDataManager.GetData ((int)AchiveGot.ACHGOT_0 + _id));
 		if (achiveI != 2 && achiveI != 3) {
 			GotAchive_g.SetActive (true);
 			achive_Btn.name = "Btn_" + _id.ToString ();
@@ -1357,7 +1357,7 @@ public class Login : MonoBehaviour {
 			} else {
 				achive_get.text = "获得" + AchiveArray [_id] [5] + "钻石。";
 			}
-			GameBaseDataManager.SetData (1700 + _id, 2);
+			GameBaseDataManager.SetData ((int)AchiveGot.ACHGOT_0 + _id, 2);
 		}
 	}
 
@@ -1384,7 +1384,7 @@ public class Login : MonoBehaviour {
 	{
 		string[] split = achiveID.Split ('_');
 		int index_n = int.Parse (split[1]) - 2;
-		GameBaseDataManager.SetData (1700 + index_n, 3);
+		GameBaseDataManager.SetData ((int)AchiveGot.ACHGOT_0 + index_n, 3);
 
 	}
 	public void NoNetAchive()
@@ -1394,7 +1394,7 @@ public class Login : MonoBehaviour {
 
 	void BuyProp_task()
 	{
-		GameBaseDataManager.SetData (1506, 1);
+		GameBaseDataManager.SetData ((int)GiftType.GIFT_g6, 1);
 	}
 
 	public void Return()
@@ -1421,10 +1421,10 @@ public class Login : MonoBehaviour {
 
 	public void Share()
 	{
-		sharenum = int.Parse (GameBaseDataManager.GetData (1511));
+		sharenum = int.Parse (GameBaseDataManager.GetData ((int)GiftType.GIFT_g11));
 		sharenum++;
 		print (sharenum+"sharenum");
-		GameBaseDataManager.SetData (1511, sharenum);
+		GameBaseDataManager.SetData ((int)GiftType.GIFT_g11, sharenum);
 	}
 	public void HideButtun()
 	{
@@ -1460,12 +1460,12 @@ public class Login : MonoBehaviour {
 	}
 	void OnApplicationQuit()
 	{
-		if(GameBaseDataManager.IsExistData(1005) && ChoiceInShop ())
+		if(GameBaseDataManager.IsExistData((int)WorldData.DATA_TransData) && ChoiceInShop ())
 		{
-			GameBaseDataManager.SetData<TransData> (1005, myData);
+			GameBaseDataManager.SetData<TransData> ((int)WorldData.DATA_TransData, myData);
 		}
-		DeleteJudge (1000, gold_n);
-		DeleteJudge (1002, diamond_n);
+		DeleteJudge ((int)WorldData.DATA_Gold, gold_n);
+		DeleteJudge ((int)WorldData.DATA_Diamond, diamond_n);
 		for (int i = 0; i < 14; i++) {
 			DeleteJudge (i, achiveNums [i]);
 		}
@@ -1487,12 +1487,12 @@ public class Login : MonoBehaviour {
 		default:
 			gold_n -= num;
 			Gold_t.text = gold_n.ToString ();
-			GameBaseDataManager.SetData (1000, gold_n);	
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Gold, gold_n);	
 			break;
 		case WorldData.DATA_Diamond:
 			diamond_n -= num;
 			Diamond_t.text = diamond_n.ToString ();
-			GameBaseDataManager.SetData (1002, diamond_n);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Diamond, diamond_n);
 			break;
 
 		}
@@ -1504,7 +1504,7 @@ public class Login : MonoBehaviour {
 		PlayBtnVoice ();
 		HideAll ();
 		rank_t.gameObject.SetActive (true);
-		myRankScore_t.text = GameBaseDataManager.IsExistData (1006) ? GameBaseDataManager.GetData (1006) : "0";
+		myRankScore_t.text = GameBaseDataManager.IsExistData ((int)WorldData.DATA_HighScore) ? GameBaseDataManager.GetData ((int)WorldData.DATA_HighScore) : "0";
 	}
 
 	void SetLoseAchive()
@@ -1518,24 +1518,24 @@ public class Login : MonoBehaviour {
 	}
 	public void UseGold(Notification notication)
 	{
-		gold_n = int.Parse(GameBaseDataManager.GetData(1000));
+		gold_n = int.Parse(GameBaseDataManager.GetData((int)WorldData.DATA_Gold));
 		gold_n -= (int)notication.data;
-		GameBaseDataManager.SetData (1000, gold_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_Gold, gold_n);
 	}
 	public void UseDiamond(Notification notication)
 	{
-		diamond_n = int.Parse(GameBaseDataManager.GetData(1002));
+		diamond_n = int.Parse(GameBaseDataManager.GetData((int)WorldData.DATA_Diamond));
 		diamond_n -= (int)notication.data;
-		GameBaseDataManager.SetData (1002, diamond_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_Diamond, diamond_n);
 	}
 	public void AddDiamond()
 	{
-		diamond_n = int.Parse(GameBaseDataManager.GetData(1002));
+		diamond_n = int.Parse(GameBaseDataManager.GetData((int)WorldData.DATA_Diamond));
 		diamond_n += 1000;
-		GameBaseDataManager.SetData (1002, diamond_n);
-		gold_n = int.Parse(GameBaseDataManager.GetData(1000));
+		GameBaseDataManager.SetData ((int)WorldData.DATA_Diamond, diamond_n);
+		gold_n = int.Parse(GameBaseDataManager.GetData((int)WorldData.DATA_Gold));
 		gold_n += 100000;
-		GameBaseDataManager.SetData (1000, gold_n);
+		GameBaseDataManager.SetData ((int)WorldData.DATA_Gold, gold_n);
 	}
 
 	public void ShowAchivement()
@@ -1565,7 +1565,7 @@ public class Login : MonoBehaviour {
 			pi.show.SetActive (false);
 		}
 		int mountIndex_c = myData.mountId;
-		if (myData.mountId >= 0 && GameBaseDataManager.IsExistData (600 + mountIndex_c)) {
+		if (myData.mountId >= 0 && GameBaseDataManager.IsExistData ((int)MountType.MOUNT_m0 + mountIndex_c)) {
 			Mountlist [mountIndex_c].show.SetActive (true);
 			for (int i = 0; i < 3; i++) {
 				Mountlist [mountIndex_c].roles [i].SetActive (false);
@@ -1887,46 +1887,46 @@ public class Login : MonoBehaviour {
 		rewardGold_g = GiftUI_g.transform.FindChild ("GetRewardGold").gameObject;
 		rewardDiamond_g = GiftUI_g.transform.FindChild ("GetRewardDiamond").gameObject;
 		rewardGoldNum_t = GiftUI_g.transform.FindChild ("GetRewardGold").FindChild ("Num").GetComponent<Text> ();
-		if (!GameBaseDataManager.IsExistData (1021)) {
+		if (!GameBaseDataManager.IsExistData ((int)WorldData.DATA_Lastdate)) {
 			int YingXiao_int = 2000;
-			GameBaseDataManager.SetData (1021, YingXiao_int);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Lastdate, YingXiao_int);
 		}
-		if (GameBaseDataManager.IsExistData (1000)) {
-			gold_n = int.Parse (GameBaseDataManager.GetData (1000));
+		if (GameBaseDataManager.IsExistData ((int)WorldData.DATA_Gold)) {
+			gold_n = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_Gold));
 		} else {
 			gold_n = 3000;
-			GameBaseDataManager.SetData (1000, gold_n);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Gold, gold_n);
 		}
-		if (GameBaseDataManager.IsExistData (1002)) {
-			diamond_n = int.Parse (GameBaseDataManager.GetData (1002));
+		if (GameBaseDataManager.IsExistData ((int)WorldData.DATA_Diamond)) {
+			diamond_n = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_Diamond));
 		} else {
 			diamond_n = 50;
-			GameBaseDataManager.SetData (1002, diamond_n);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Diamond, diamond_n);
 		}
 
 		Gold_t.text = gold_n.ToString ();
 		Diamond_t.text = diamond_n.ToString ();
-		if (GameBaseDataManager.IsExistData (1003)) {
-			egg_n = int.Parse (GameBaseDataManager.GetData (1003));
+		if (GameBaseDataManager.IsExistData ((int)WorldData.DATA_EggNum)) {
+			egg_n = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_EggNum));
 		} else {
 			egg_n = 0;
 		}
-		if (GameBaseDataManager.IsExistData (1004)) {
-			geGeDa_n = int.Parse (GameBaseDataManager.GetData (1004));
+		if (GameBaseDataManager.IsExistData ((int)WorldData.DATA_GeGeDa)) {
+			geGeDa_n = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_GeGeDa));
 		} else {
 			geGeDa_n = 0;
 		}
 
-		if (!GameBaseDataManager.IsExistData (1005)) {
+		if (!GameBaseDataManager.IsExistData ((int)WorldData.DATA_TransData)) {
 			print ("muyou");
 			myData = new TransData ();
 			myData.playerId = 0;
 			myData.mapId = 0;
 			myData.petId = -1;
 			myData.mountId = -1;
-			GameBaseDataManager.SetData<TransData> (1005, myData);
+			GameBaseDataManager.SetData<TransData> ((int)WorldData.DATA_TransData, myData);
 		}
-		myData = GameBaseDataManager.GetData<TransData>(1005);
+		myData = GameBaseDataManager.GetData<TransData>((int)WorldData.DATA_TransData);
 
 		print (myData.playerId+"playerId"+ myData.mapId +"  "+myData.petId+" "+ myData.mountId);
 		
@@ -1948,24 +1948,24 @@ public class Login : MonoBehaviour {
 			
 
 		for (int i = 0; i < 34; i++) {
-			if(!GameBaseDataManager.IsExistData (1700 + i))
+			if(!GameBaseDataManager.IsExistData ((int)AchiveGot.ACHGOT_0 + i))
 			{
-				GameBaseDataManager.SetData (1700 + i, 0);
+				GameBaseDataManager.SetData ((int)AchiveGot.ACHGOT_0 + i, 0);
 			}
 		}
 			
 		for (int i = 0; i < 34; i++) {
-			if(int.Parse(GameBaseDataManager.GetData (1700 + i))== 1){
+			if(int.Parse(GameBaseDataManager.GetData ((int)AchiveGot.ACHGOT_0 + i))== 1){
 				myAchiveQueue.Enqueue (i);
-			}else if(int.Parse(GameBaseDataManager.GetData (1700 + i))== 3){
+			}else if(int.Parse(GameBaseDataManager.GetData ((int)AchiveGot.ACHGOT_0 + i))== 3){
 				myLoseAchiveQ.Enqueue (i);
 			}
 		}
 
-		if (!GameBaseDataManager.IsExistData (1020)) {
+		if (!GameBaseDataManager.IsExistData ((int)WorldData.DATA_FirstIn)) {
 			MainLogin.gameObject.SetActive (false);
 		}
-		if (GameBaseDataManager.IsExistData (1022) && int.Parse (GameBaseDataManager.GetData (1022)) == 0) {
+		if (GameBaseDataManager.IsExistData ((int)WorldData.DATA_Voice) && int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_Voice)) == 0) {
 			voice_To.isOn = false; 
 			voiceOn = false;
 			PlayerController.voiceOn = false;
@@ -1974,7 +1974,7 @@ public class Login : MonoBehaviour {
 			voiceOn = true;
 			PlayerController.voiceOn = true;
 		}
-		if (GameBaseDataManager.IsExistData (1023) && int.Parse (GameBaseDataManager.GetData (1023)) == 0) {
+		if (GameBaseDataManager.IsExistData ((int)WorldData.DATA_Music) && int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_Music)) == 0) {
 			music_To.isOn = false; 
 			musicOn = false;
 			PlayerController.musicOn = false;
@@ -2007,9 +2007,9 @@ public class Login : MonoBehaviour {
 
 	public void Taskshare()
 	{
-		sharenum = int.Parse (GameBaseDataManager.GetData (1511));
+		sharenum = int.Parse (GameBaseDataManager.GetData ((int)GiftType.GIFT_g11));
 		sharenum++;
-		GameBaseDataManager.SetData (1511, sharenum);
+		GameBaseDataManager.SetData ((int)GiftType.GIFT_g11, sharenum);
 	}
 
 	public void BuyItem(int _item)

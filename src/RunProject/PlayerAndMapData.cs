@@ -39,7 +39,7 @@ namespace RunProject
         /// <summary>
         /// Level ids start at 300, giving 300, 301 and 302.
         /// </summary>
-        PlAYER_l0 = 300,
+        PLAYER_l0 = 300,
         PLAYER_l1,
         PLAYER_l2,
     }

@@ -318,7 +318,7 @@ public class PlayerController : MonoBehaviour {
         _myData.mountId = 0;
         SetTaskData();
         // Zero ids in slot 1009 make the next LoadScenes fall back to the shop selection in 1005.
-        GameBaseDataManager.SetData<RunProject.TransData>(1009, _myData);
+        GameBaseDataManager.SetData<RunProject.TransData>((int)RunProject.WorldData.DATA_OneceData, _myData);
     }
 
     //音乐背景
@@ -422,13 +422,13 @@ public class PlayerController : MonoBehaviour {
     }
     //读取场景  读取选择的配置
     public void LoadScenes() {
-        myData = GameBaseDataManager.GetData<RunProject.TransData>(1009);
+        myData = GameBaseDataManager.GetData<RunProject.TransData>((int)RunProject.WorldData.DATA_OneceData);
         print(myData.playerId + "       playerId" + myData.petId + "petid     " + myData.mountId + "mountid");
         // When every id read from slot 1009 is below its catalogue size, the selection is
         // discarded and slot 1005 is loaded instead. CleaeOnceData writes zeros to 1009, so a
         // cleared selection always takes this path.
         if (myData.playerId < RunProject.Macro.PLAYERNUM && myData.petId < RunProject.Macro.PETNUM && myData.mountId < RunProject.Macro.MOUNTNUM) {
-            myData = GameBaseDataManager.GetData<RunProject.TransData>(1005);
+            myData = GameBaseDataManager.GetData<RunProject.TransData>((int)RunProject.WorldData.DATA_TransData);
         }
         // Wrapping the ids keeps them inside the child lists, but a negative id stays negative
         // because C# keeps the sign on %. That is why the -1 cases below still mean "none".
@@ -438,7 +438,7 @@ public class PlayerController : MonoBehaviour {
         print(myData.playerId + "       playerId" + myData.mapId + "_scene" + myData.petId + "petid     " + myData.mountId + "mountid");
         // Player level is read from slot 300 plus the player id; a role never bought (a box's
         // trial) has none and reads as level 1, as the shop shows it.
-        playerLevel = int.Parse(GameBaseDataManager.GetData(300 + myData.playerId) ?? "1");
+        playerLevel = int.Parse(GameBaseDataManager.GetData((int)RunProject.PlayerLevel.PLAYER_l0 + myData.playerId) ?? "1");
         // Column 15 of the role row is scaled by the level. For example, a value of 40 at level 5
         // gives sqrt(40*5/10) = sqrt(20), about 4.47.
         float upNum = Mathf.Sqrt(int.Parse(Array[myData.playerId][15]) * playerLevel / 10f);
@@ -547,10 +547,10 @@ public class PlayerController : MonoBehaviour {
         myPlayer.myMachine = new StateMachine();
         //初始化成就次数  任务次数同理 有些任务次数要累加的
         for (int i = 0; i < 13; i++) {
-            gotnums.Add(int.Parse(GameBaseDataManager.GetData(1500 + i)));
+            gotnums.Add(int.Parse(GameBaseDataManager.GetData((int)RunProject.GiftType.GIFT_g0 + i)));
         }
         for (int i = 0; i < 12; i++) {
-            achiveNums[i] = int.Parse(GameBaseDataManager.GetData(0 + i));
+            achiveNums[i] = int.Parse(GameBaseDataManager.GetData(i));
         }
         //单局里程
         achiveNums[12] = 0;
@@ -593,9 +593,9 @@ public class PlayerController : MonoBehaviour {
     //获得道具的成就
     public void GetProp_A() {
         gotPropNum++;
-        int a = int.Parse(GameBaseDataManager.GetData(1733));
+        int achiveState = int.Parse(GameBaseDataManager.GetData(1733));
         // States 2 and 3 are left untouched, so a finished achievement is never reset to 1.
-        if (a != 2 && a != 3) {
+        if (achiveState != 2 && achiveState != 3) {
             if (gotPropNum >= 20)
                 GameBaseDataManager.SetData(1733, 1);
         }
@@ -629,9 +629,9 @@ public class PlayerController : MonoBehaviour {
     void JudgeAchive(int _id) {
         // The achievement state is stored in slot 1700 plus the id, and only a value other than 2
         // or 3 is set to 1.
-        int a = int.Parse(GameBaseDataManager.GetData(1700 + _id));
-        if (a != 2 && a != 3) {
-            GameBaseDataManager.SetData(1700 + _id, 1);
+        int achiveState = int.Parse(GameBaseDataManager.GetData((int)RunProject.AchiveGot.ACHGOT_0 + _id));
+        if (achiveState != 2 && achiveState != 3) {
+            GameBaseDataManager.SetData((int)RunProject.AchiveGot.ACHGOT_0 + _id, 1);
         }
     }
     //任务增加
@@ -654,7 +654,7 @@ public class PlayerController : MonoBehaviour {
     //初始化任务
     public void SetTaskData() {
         for (int i = 0; i < 12; i++) {
-            GameBaseDataManager.SetData(1500 + i, gotnums[i]);
+            GameBaseDataManager.SetData((int)RunProject.GiftType.GIFT_g0 + i, gotnums[i]);
         }
         shieldnum = 0;
         flyTime = 0;
@@ -668,7 +668,7 @@ public class PlayerController : MonoBehaviour {
     //初始化成就数据
     public void SetAchiveData() {
         for (int i = 0; i < 14; i++) {
-            GameBaseDataManager.SetData(0 + i, achiveNums[i]);
+            GameBaseDataManager.SetData(i, achiveNums[i]);
         }
     }
     //金币成就
@@ -693,13 +693,13 @@ public class PlayerController : MonoBehaviour {
     public void IntoQuilk_A() {
         achiveNums[3]++;
         quilkNum++;
-        int a = int.Parse(GameBaseDataManager.GetData(1711));
-        if (a != 2 && a != 3) {
+        int threeRunsState = int.Parse(GameBaseDataManager.GetData(1711));
+        if (threeRunsState != 2 && threeRunsState != 3) {
             if (quilkNum >= 3)
                 GameBaseDataManager.SetData(1711, 1);
         }
-        int b = int.Parse(GameBaseDataManager.GetData(1712));
-        if (b != 2 && b != 3) {
+        int twentyRunsState = int.Parse(GameBaseDataManager.GetData(1712));
+        if (twentyRunsState != 2 && twentyRunsState != 3) {
             if (achiveNums[3] > 20)
                 GameBaseDataManager.SetData(1712, 1);
         }
