@@ -89,7 +89,7 @@ public class Login : MonoBehaviour {
 	public Toggle voice_To;
 	public Toggle music_To;
 
-	string[][] Array;
+	string[][] RolesArray;
 	string[][] PetsArray;
 	string[][] MountsArray;
 	string[][] TaskArray;
@@ -151,7 +151,7 @@ public class Login : MonoBehaviour {
 
 	void ReadTextData()
 	{
-		Array = ReadOneTxet ("RoleConfig");
+		RolesArray = ReadOneTxet ("RoleConfig");
 		PetsArray = ReadOneTxet ("PetConfig");
 		MountsArray = ReadOneTxet ("MountConfig");
 		PropArray = ReadOneTxet ("BuyPropConfig");
@@ -248,14 +248,14 @@ public class Login : MonoBehaviour {
 			} else {
 				roleLevel = int.Parse (GameBaseDataManager.GetData ((int)PlayerLevel.PLAYER_l0+i));
 			}
-			Rolelist [i].upgrideBtn_g.GetComponent<Button> ().interactable = roleLevel < int.Parse (Array[i][5]);
+			Rolelist [i].upgrideBtn_g.GetComponent<Button> ().interactable = roleLevel < int.Parse (RolesArray[i][5]);
 			if (!GameBaseDataManager.IsExistData ((int)PlayerType.PLAYER_p0 + i)) {	
 				Rolelist [i].buyBtn_g.SetActive (true);
 				Rolelist [i].chooseToggle_g.SetActive (false);
 				Rolelist [i].upgrideBtn_g.SetActive (false);
 				Rolelist [i].icon_0.SetActive (false);
 				Rolelist [i].icon_1.SetActive (true);
-				Rolelist [i].describe_t.text = Array [i] [1];
+				Rolelist [i].describe_t.text = RolesArray [i] [1];
 				switch (i) {
 				case 0:
 					break;
@@ -268,16 +268,16 @@ public class Login : MonoBehaviour {
 					Rolelist [i].diamond_g.SetActive (true);
 					break;
 				}
-				Rolelist [i].price_t.text = Array [i] [3];
+				Rolelist [i].price_t.text = RolesArray [i] [3];
 			} else {
 				Rolelist [i].buyBtn_g.SetActive (false);
 				Rolelist [i].upgrideBtn_g.SetActive (true);
 				Rolelist [i].chooseToggle_g.SetActive (true);
 				Rolelist [i].icon_0.SetActive (true);
 				Rolelist [i].icon_1.SetActive (false);
-				Rolelist [i].describe_t.text = "Lv" + roleLevel + "    " + Array [i] [1];
+				Rolelist [i].describe_t.text = "Lv" + roleLevel + "    " + RolesArray [i] [1];
 			}
-			Rolelist [i].skill_t.text = Array [i] [9];
+			Rolelist [i].skill_t.text = RolesArray [i] [9];
 		}
 	}
 	public void BuyRole(GameObject tog)
@@ -288,8 +288,8 @@ public class Login : MonoBehaviour {
 		RoleYesOrNo_g.SetActive (true);
 		Text textRole = RoleYesOrNo_g.transform.FindChild ("Text").GetComponent<Text> ();
 		GameObject yes_g = RoleYesOrNo_g.transform.GetChild (0).gameObject;
-		textRole.text = "是否购买" + Array [roleIndex][1];
-		price = int.Parse (Array [roleIndex][3]);
+		textRole.text = "是否购买" + RolesArray [roleIndex][1];
+		price = int.Parse (RolesArray [roleIndex][3]);
 		yes_g.name = "Yes" + roleIndex;
 		switch(roleIndex)
 		{
@@ -686,18 +686,18 @@ public class Login : MonoBehaviour {
 			if (roleIndex == i) {
 				role_g.SetActive (true);
 				roleLevel = int.Parse (GameBaseDataManager.GetData ((int)PlayerLevel.PLAYER_l0 + i));
-				roledescribe_t.text = "Lv" + roleLevel + "    " + Array [i] [1];
-				roleskill_t.text = Array [i] [9];
-				RolelevelSlider.maxValue = int.Parse (Array [i] [5]);
+				roledescribe_t.text = "Lv" + roleLevel + "    " + RolesArray [i] [1];
+				roleskill_t.text = RolesArray [i] [9];
+				RolelevelSlider.maxValue = int.Parse (RolesArray [i] [5]);
 				RolelevelSlider.value = roleLevel;
 				float sliderValue = RolelevelSlider.value / RolelevelSlider.maxValue;
 				for (int j = 0; j < 4; j++) {
 					RoleUp_g.transform.FindChild ("back").FindChild ("Slider_"+j).GetComponent<Slider> ().value = sliderValue;
 				}
-				c_Score = int.Parse(Array[i][10]);
-				mScore = int.Parse(Array[i][13]);
-				c_Goldadd = int.Parse(Array[i][11]);
-				mGoldadd = int.Parse(Array[i][14]);
+				c_Score = int.Parse(RolesArray[i][10]);
+				mScore = int.Parse(RolesArray[i][13]);
+				c_Goldadd = int.Parse(RolesArray[i][11]);
+				mGoldadd = int.Parse(RolesArray[i][14]);
 				curScoreAdd_t.text = "得分 +"+(c_Score/10+(roleLevel-1)*mScore/10).ToString("0.")+" %";
 				curGoldAdd_t.text = "金币 +"+(c_Goldadd/10+(roleLevel-1)*mGoldadd/10).ToString("0.")+" %";
 				nextGoldAdd_t.text = "金币 + "+(c_Goldadd/10+(roleLevel)*mGoldadd/10).ToString("0.")+" %";
@@ -736,7 +736,7 @@ public class Login : MonoBehaviour {
 		PlayBtnVoice ();
 		int roleIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		int roleLevel_n = int.Parse (GameBaseDataManager.GetData ((int)PlayerLevel.PLAYER_l0 + roleIndex));
-		if (roleLevel_n < int.Parse (Array [roleIndex] [5])) {
+		if (roleLevel_n < int.Parse (RolesArray [roleIndex] [5])) {
 			roleLevel_n++;
 			switch (roleIndex) {
 			case 0:
@@ -749,7 +749,7 @@ public class Login : MonoBehaviour {
 			}
 
 			GameBaseDataManager.SetData ((int)PlayerLevel.PLAYER_l0 + roleIndex, roleLevel_n);
-			tog.GetComponent<Button> ().interactable = roleLevel_n < int.Parse (Array [roleIndex] [5]);
+			tog.GetComponent<Button> ().interactable = roleLevel_n < int.Parse (RolesArray [roleIndex] [5]);
 			ShowRoleUpgrade (tog);
 			roleUpteXiao_g.SetActive(false);
 			CancelInvoke("HideRoleUpTexiao");
@@ -757,11 +757,11 @@ public class Login : MonoBehaviour {
 			Invoke("HideRoleUpTexiao",1.0f);
 			GetAchive(25);
 		}
-		if(roleIndex == 3 && roleLevel_n >= int.Parse (Array [roleIndex] [5]))
+		if(roleIndex == 3 && roleLevel_n >= int.Parse (RolesArray [roleIndex] [5]))
 		{
 			GetAchive(27);
 		}
-		if(roleIndex == 0 && roleLevel_n >= int.Parse (Array [roleIndex] [5]))
+		if(roleIndex == 0 && roleLevel_n >= int.Parse (RolesArray [roleIndex] [5]))
 		{
 			GetAchive(26);
 		}
@@ -1261,9 +1261,9 @@ public class Login : MonoBehaviour {
 			PlayerController.shieldnum++;
 			Proplist [1].num_t.text = PlayerController.shieldnum+"/3";
 			Proplist [1].num1_t.text = PlayerController.shieldnum.ToString();
-			int i = int.Parse (PropArray [1] [3]);
-			UseMoney(WorldData.DATA_Gold, i);
-			achiveNums [4] += i;
+			int propPrice = int.Parse (PropArray [1] [3]);
+			UseMoney(WorldData.DATA_Gold, propPrice);
+			achiveNums [4] += propPrice;
 			BuyProp_A ();
 			BuyProp_task ();
 		}
@@ -1278,10 +1278,10 @@ public class Login : MonoBehaviour {
 	public void BuyFly3(GameObject tog)
 	{
 		PlayBtnVoice ();
-		int i = int.Parse (PropArray [2] [3]);
-		if (gold_n >= i) {
-			UseMoney(WorldData.DATA_Gold, i);
-			achiveNums [4] += i;
+		int propPrice = int.Parse (PropArray [2] [3]);
+		if (gold_n >= propPrice) {
+			UseMoney(WorldData.DATA_Gold, propPrice);
+			achiveNums [4] += propPrice;
 			BuyProp_A ();
 			PlayerController.flyTime = 3;
 			PlayerController.luckFly = true;
@@ -1296,10 +1296,10 @@ public class Login : MonoBehaviour {
 	public void BuyFly6(GameObject tog)
 	{
 		PlayBtnVoice ();
-		int i = int.Parse (PropArray [3] [3]);
-		if (diamond_n >= i) {
-			UseMoney(WorldData.DATA_Diamond, i);	
-			achiveNums [4] += i;
+		int propPrice = int.Parse (PropArray [3] [3]);
+		if (diamond_n >= propPrice) {
+			UseMoney(WorldData.DATA_Diamond, propPrice);	
+			achiveNums [4] += propPrice;
 			BuyProp_A ();
 			PlayerController.flyTime = 6;
 			PlayerController.luckFly = true;
@@ -1315,10 +1315,10 @@ public class Login : MonoBehaviour {
 	public void BuyDiefly(GameObject tog)
 	{
 		PlayBtnVoice ();
-		int i = int.Parse (PropArray [4] [3]);
-		if (gold_n >= i) {
-			UseMoney(WorldData.DATA_Gold, i);
-			achiveNums [4] += i;
+		int propPrice = int.Parse (PropArray [4] [3]);
+		if (gold_n >= propPrice) {
+			UseMoney(WorldData.DATA_Gold, propPrice);
+			achiveNums [4] += propPrice;
 			BuyProp_A ();
 			PlayerController.diefly = 6;
 			HideButtun ();
@@ -2033,9 +2033,9 @@ public class Login : MonoBehaviour {
 
 	public void MoreGame()
 	{
-		AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-		AndroidJavaObject jc = jo.GetStatic<AndroidJavaObject>("currentActivity");
-		jc.Call ("MoreGame");
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		jo.Call ("MoreGame");
 	}
 
 	public void GotDiamond(Notification noti)

@@ -78,7 +78,7 @@ public class UIController : MonoBehaviour
 
     private TransData myData;
 
-    private string[][] Array;
+    private string[][] RolesArray;
     private string[][] PetsArray;
     private string[][] MountsArray;
     private string[][] TaskArray;
@@ -225,65 +225,65 @@ public class UIController : MonoBehaviour
     private void ReadTextData()
     {
         //读取角色数据
-        TextAsset binAsset = Resources.Load("RoleConfig", typeof(TextAsset)) as TextAsset;
+        TextAsset roleAsset = Resources.Load("RoleConfig", typeof(TextAsset)) as TextAsset;
         // Rows split on "\r", and the leading "\n" of each CRLF row is trimmed. The final piece,
         // after the last "\r", is skipped by the "Length - 1" loop and its slot stays null.
-        string[] lineArray = binAsset.text.Split("\r"[0]);
-        Array = new string[lineArray.Length][];
-        for (int i = 0; i < lineArray.Length - 1; i++)
+        string[] roleLines = roleAsset.text.Split("\r"[0]);
+        RolesArray = new string[roleLines.Length][];
+        for (int i = 0; i < roleLines.Length - 1; i++)
         {
-            string str = lineArray[i].TrimStart('\n');//读时能去掉换行符
-            Array[i] = str.Split("\t"[0]);
+            string str = roleLines[i].TrimStart('\n');//读时能去掉换行符
+            RolesArray[i] = str.Split("\t"[0]);
         }
-        TextAsset Asset = Resources.Load("PetConfig", typeof(TextAsset)) as TextAsset;
-        string[] lineArray1 = Asset.text.Split("\r"[0]);
-        PetsArray = new string[lineArray1.Length][];
-        for (int i = 0; i < lineArray1.Length - 1; i++)
+        TextAsset petAsset = Resources.Load("PetConfig", typeof(TextAsset)) as TextAsset;
+        string[] petLines = petAsset.text.Split("\r"[0]);
+        PetsArray = new string[petLines.Length][];
+        for (int i = 0; i < petLines.Length - 1; i++)
         {
-            string str = lineArray1[i].TrimStart('\n');//读时能去掉换行符
+            string str = petLines[i].TrimStart('\n');//读时能去掉换行符
             PetsArray[i] = str.Split("\t"[0]);
 
 
             
         }
-        TextAsset Asset1 = Resources.Load("MountConfig", typeof(TextAsset)) as TextAsset;
-        string[] lineArray2 = Asset1.text.Split("\r"[0]);
-        print(lineArray2);
-        MountsArray = new string[lineArray2.Length][];
-        for (int i = 0; i < lineArray2.Length - 1; i++)
+        TextAsset mountAsset = Resources.Load("MountConfig", typeof(TextAsset)) as TextAsset;
+        string[] mountLines = mountAsset.text.Split("\r"[0]);
+        print(mountLines);
+        MountsArray = new string[mountLines.Length][];
+        for (int i = 0; i < mountLines.Length - 1; i++)
         {
-            string str = lineArray2[i].TrimStart('\n');
+            string str = mountLines[i].TrimStart('\n');
             MountsArray[i] = str.Split("\t"[0]);
             
         }
 
-        TextAsset Asset2 = Resources.Load("TaskConfig", typeof(TextAsset)) as TextAsset;
-        string[] lineArray3 = Asset2.text.Split("\r"[0]);
-        TaskArray = new string[lineArray3.Length][];
-        for (int i = 0; i < lineArray3.Length - 1; i++)
+        TextAsset taskAsset = Resources.Load("TaskConfig", typeof(TextAsset)) as TextAsset;
+        string[] taskLines = taskAsset.text.Split("\r"[0]);
+        TaskArray = new string[taskLines.Length][];
+        for (int i = 0; i < taskLines.Length - 1; i++)
         {
-            string str = lineArray3[i].TrimStart('\n');
+            string str = taskLines[i].TrimStart('\n');
             TaskArray[i] = str.Split("\t"[0]);
 
         }
 
-        TextAsset Asset3 = Resources.Load("BuyPropConfig", typeof(TextAsset)) as TextAsset;
-        string[] lineArray4 = Asset3.text.Split("\r"[0]);
-        PropArray = new string[lineArray4.Length][];
-        for (int i = 0; i < lineArray4.Length - 1; i++)
+        TextAsset propAsset = Resources.Load("BuyPropConfig", typeof(TextAsset)) as TextAsset;
+        string[] propLines = propAsset.text.Split("\r"[0]);
+        PropArray = new string[propLines.Length][];
+        for (int i = 0; i < propLines.Length - 1; i++)
         {
-            string str = lineArray4[i].TrimStart('\n');
+            string str = propLines[i].TrimStart('\n');
             PropArray[i] = str.Split("\t"[0]);
 
         }
 
-        TextAsset Asset4 = Resources.Load("TipConfig", typeof(TextAsset)) as TextAsset;
-        string[] lineArray5 = Asset4.text.Split("\r"[0]);
-        print(lineArray5);
-        tipsArray = new string[lineArray5.Length][];
-        for (int i = 0; i < lineArray5.Length - 1; i++)
+        TextAsset tipAsset = Resources.Load("TipConfig", typeof(TextAsset)) as TextAsset;
+        string[] tipLines = tipAsset.text.Split("\r"[0]);
+        print(tipLines);
+        tipsArray = new string[tipLines.Length][];
+        for (int i = 0; i < tipLines.Length - 1; i++)
         {
-            string str = lineArray5[i].TrimStart('\n');
+            string str = tipLines[i].TrimStart('\n');
             tipsArray[i] = str.Split("\t"[0]);
 
         }
@@ -540,34 +540,34 @@ public class UIController : MonoBehaviour
             item.FindChild("item_" + 2).gameObject.SetActive(true);
             luck_index = 2;
 
-            int iton = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM2_COUNT_KEY) ?? "0");
-            iton++;
-            GameBaseDataManager.SetData(LUCK_ITEM2_COUNT_KEY, iton);
+            int itemCount = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM2_COUNT_KEY) ?? "0");
+            itemCount++;
+            GameBaseDataManager.SetData(LUCK_ITEM2_COUNT_KEY, itemCount);
         }
         else if (index >= 400 && index < 525)
         {
             item.FindChild("item_" + 3).gameObject.SetActive(true);
             luck_index = 3;
 
-            int inte = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM3_COUNT_KEY) ?? "0");
-            inte++;
-            GameBaseDataManager.SetData(LUCK_ITEM3_COUNT_KEY, inte);
+            int itemCount = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM3_COUNT_KEY) ?? "0");
+            itemCount++;
+            GameBaseDataManager.SetData(LUCK_ITEM3_COUNT_KEY, itemCount);
         }
         else if (index >= 525 && index < 650)
         {
             item.FindChild("item_" + 4).gameObject.SetActive(true);
             luck_index = 4;
-            int i1 = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM4_COUNT_KEY) ?? "0");
-            i1++;
-            GameBaseDataManager.SetData(LUCK_ITEM4_COUNT_KEY, i1);
+            int itemCount = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM4_COUNT_KEY) ?? "0");
+            itemCount++;
+            GameBaseDataManager.SetData(LUCK_ITEM4_COUNT_KEY, itemCount);
         }
         else if (index >= 650 && index < 720)
         {
             item.FindChild("item_" + 5).gameObject.SetActive(true);
             luck_index = 5;
-            int i2 = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM5_COUNT_KEY) ?? "0");
-            i2++;
-            GameBaseDataManager.SetData(LUCK_ITEM5_COUNT_KEY, i2);
+            int itemCount = int.Parse(GameBaseDataManager.GetData(LUCK_ITEM5_COUNT_KEY) ?? "0");
+            itemCount++;
+            GameBaseDataManager.SetData(LUCK_ITEM5_COUNT_KEY, itemCount);
         }
         else if (index >= 720 && index < 880)
         {
@@ -621,9 +621,9 @@ public class UIController : MonoBehaviour
     public void CommentAddDiamond()
     {
         Debug.Log("comment enter reward 20 diamond");
-        int dd = int.Parse(GameBaseDataManager.GetData(DIAMOND_KEY));
-        dd += Macro.COMMENTDIAMOND;
-        GameBaseDataManager.SetData(DIAMOND_KEY, dd);
+        int diamond = int.Parse(GameBaseDataManager.GetData(DIAMOND_KEY));
+        diamond += Macro.COMMENTDIAMOND;
+        GameBaseDataManager.SetData(DIAMOND_KEY, diamond);
     }
 
     public void JieSuan()
@@ -644,8 +644,8 @@ public class UIController : MonoBehaviour
         //计算角色加成
         playerlevel = int.Parse(GameBaseDataManager.GetData(PLAYER_LEVEL_KEY + myData.playerId) ?? "1");
         // The config values are per mille: 500 adds 0.5, and 13 at level 3 adds 0.039.
-        rolescoreAdd = 1 + int.Parse(Array[myData.playerId][10]) / 1000f + int.Parse(Array[myData.playerId][13]) * playerlevel / 1000f;
-        rolegoldAdd = 1 + int.Parse(Array[myData.playerId][11]) / 1000f + int.Parse(Array[myData.playerId][14]) * playerlevel / 1000f;
+        rolescoreAdd = 1 + int.Parse(RolesArray[myData.playerId][10]) / 1000f + int.Parse(RolesArray[myData.playerId][13]) * playerlevel / 1000f;
+        rolegoldAdd = 1 + int.Parse(RolesArray[myData.playerId][11]) / 1000f + int.Parse(RolesArray[myData.playerId][14]) * playerlevel / 1000f;
 
         //计算宠物加成
         if (myData.petId > -1)
@@ -748,16 +748,16 @@ public class UIController : MonoBehaviour
 
     public void UseDiamond(int _num)
     {
-        int game = int.Parse(GameBaseDataManager.GetData(DIAMOND_KEY));
-        game -= _num;
-        GameBaseDataManager.SetData(DIAMOND_KEY, game);
+        int diamond = int.Parse(GameBaseDataManager.GetData(DIAMOND_KEY));
+        diamond -= _num;
+        GameBaseDataManager.SetData(DIAMOND_KEY, diamond);
     }
 
     public void UseGold(int _num)
     {
-        int db = int.Parse(GameBaseDataManager.GetData(COIN_KEY));
-        db -= _num;
-        GameBaseDataManager.SetData(COIN_KEY, db);
+        int gold = int.Parse(GameBaseDataManager.GetData(COIN_KEY));
+        gold -= _num;
+        GameBaseDataManager.SetData(COIN_KEY, gold);
     }
 
     public void ShowRivive()

@@ -160,7 +160,7 @@ public class PlayerController : MonoBehaviour {
 
     private bool water;
 
-    private string[][] Array;
+    private string[][] RolesArray;
 
     //预定义函数
     void Awake() {
@@ -242,17 +242,17 @@ public class PlayerController : MonoBehaviour {
     }
 
     void ReadTextData() {
-        Array = ReadOneTxet("RoleConfig");
+        RolesArray = ReadOneTxet("RoleConfig");
     }
 
     //有关文本加载
     string[][] ReadOneTxet(string textName) {
         //读取文件
-        TextAsset a = Resources.Load(textName, typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset = Resources.Load(textName, typeof(TextAsset)) as TextAsset;
         // Rows are split on carriage returns and each row's leading newline is trimmed, so the
         // file may use either "\r" or "\r\n" endings. The last split piece is never parsed and its
         // slot in the array stays null.
-        string[] rows = a.text.Split("\r"[0]);
+        string[] rows = textAsset.text.Split("\r"[0]);
         string[][] vls = new string[rows.Length][];
         // The loop stops one row short, so a file must end with a line break or its final data row
         // is dropped.
@@ -441,10 +441,10 @@ public class PlayerController : MonoBehaviour {
         playerLevel = int.Parse(GameBaseDataManager.GetData((int)RunProject.PlayerLevel.PLAYER_l0 + myData.playerId) ?? "1");
         // Column 15 of the role row is scaled by the level. For example, a value of 40 at level 5
         // gives sqrt(40*5/10) = sqrt(20), about 4.47.
-        float upNum = Mathf.Sqrt(int.Parse(Array[myData.playerId][15]) * playerLevel / 10f);
+        float upNum = Mathf.Sqrt(int.Parse(RolesArray[myData.playerId][15]) * playerLevel / 10f);
         // Column 12 is divided as an integer, so a value of 15 adds 1 and a value of 9 adds 0. The
         // result adds to every power-up duration that uses cdAdd.
-        cdAdd += int.Parse(Array[myData.playerId][12]) / 10 + upNum;
+        cdAdd += int.Parse(RolesArray[myData.playerId][12]) / 10 + upNum;
         switch (myData.mountId) {
             //增加cd持续时间
             case -1:
