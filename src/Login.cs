@@ -283,8 +283,7 @@ public class Login : MonoBehaviour {
 	public void BuyRole(GameObject tog)
 	{
 		PlayBtnVoice ();
-		string nameT = tog.name;
-		int roleIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int roleIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		RoleYesOrNo_g.SetActive (true);
 		Text textRole = RoleYesOrNo_g.transform.FindChild ("Text").GetComponent<Text> ();
 		GameObject yes_g = RoleYesOrNo_g.transform.GetChild (0).gameObject;
@@ -304,8 +303,7 @@ public class Login : MonoBehaviour {
 	public void EnBuyRole(GameObject tog)
 	{
 		PlayBtnVoice ();
-		string nameT = tog.name;
-		int roleIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int roleIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		switch(roleIndex)
 		{
 		case 1:
@@ -394,8 +392,7 @@ public class Login : MonoBehaviour {
 		PlayBtnVoice ();
 		
 		PetYesOrNo_g.SetActive (true);
-		string nameT = tog.name;
-		int petIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int petIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		Text textPet = PetYesOrNo_g.transform.FindChild ("Text").GetComponent<Text> ();
 		GameObject yes_g = PetYesOrNo_g.transform.GetChild (0).gameObject;
 		textPet.text = "是否购买" + PetsArray [petIndex][1];
@@ -417,8 +414,7 @@ public class Login : MonoBehaviour {
 	public void EnBuyPet(GameObject tog)
 	{
 		PlayBtnVoice ();
-		string nameT = tog.name;
-		int petIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int petIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		switch(petIndex)
 		{
 		case 0:
@@ -613,8 +609,7 @@ public class Login : MonoBehaviour {
 	{
 		PlayBtnVoice ();
 		
-		string nameT = tog.name;
-		int mountIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int mountIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		MountYesOrNo_g.SetActive (true);
 		Text textRole = MountYesOrNo_g.transform.FindChild ("Text").GetComponent<Text> ();
 		GameObject yes_g = MountYesOrNo_g.transform.GetChild (0).gameObject;
@@ -636,8 +631,7 @@ public class Login : MonoBehaviour {
 	{
 		PlayBtnVoice ();
 
-		string nameT = tog.name;
-		int mountIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int mountIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		switch(mountIndex)
 		{
 		case 0:
@@ -669,8 +663,7 @@ public class Login : MonoBehaviour {
 	public void ShowRoleUpgrade(GameObject tog)
 	{
 		PlayBtnVoice ();
-		string nameT = tog.name;
-		int roleIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int roleIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		roleUp_Btn.name = "Upgrade_btn_" + roleIndex.ToString ();
 		int roleLevel = 1;
 		HideAll ();
@@ -788,8 +781,7 @@ public class Login : MonoBehaviour {
 	public void OnMapToggleChange(GameObject tog)
 	{
 		Toggle mapTog = tog.GetComponent<Toggle> ();
-		string nameT = tog.name;
-		int mapIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int mapIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		if (mapTog.isOn) {
 			myData.mapId = mapIndex;
 		}
@@ -799,8 +791,7 @@ public class Login : MonoBehaviour {
 	public void OnPlayerToggleC(GameObject tog)
 	{
 		Toggle playerTog = tog.GetComponent<Toggle> ();
-		string nameT = tog.name;
-		int playerIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int playerIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		if (playerTog.isOn) {
 			myData.playerId = playerIndex;
 		}
@@ -809,8 +800,7 @@ public class Login : MonoBehaviour {
 	public void OnPetToggleC(GameObject tog)
 	{
 		Toggle petTog = tog.GetComponent<Toggle> ();
-		string nameT = tog.name;
-		int petIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int petIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		if (petTog.isOn) {
 			myData.petId = petIndex;
 		} else {
@@ -821,8 +811,7 @@ public class Login : MonoBehaviour {
 	public void OnMountToggleC(GameObject tog)
 	{
 		Toggle mountTog = tog.GetComponent<Toggle> ();
-		string nameT = tog.name;
-		int mountIndex = int.Parse (tog.name.Substring (nameT.Length - 1, 1));
+		int mountIndex = int.Parse (tog.name.Substring (tog.name.Length - 1, 1));
 		if (mountTog.isOn) {
 			myData.mountId = mountIndex;
 		} else {
@@ -974,8 +963,7 @@ public class Login : MonoBehaviour {
 		PlayBtnVoice ();
 		TaskData nowTask = GameBaseDataManager.GetData<TaskData> ((int)WorldData.DATA_Task);
 		Button btnTemp = btn.transform.FindChild ("Getpoint").GetComponent<Button> ();
-		string nameT = btn.name;
-		int index_n = int.Parse (btn.name.Substring (nameT.Length - 1, 1));
+		int index_n = int.Parse (btn.name.Substring (btn.name.Length - 1, 1));
 		int taskIndex = 11;
 		if (index_n > 0) {
 			taskIndex = nowTask._index_s [index_n - 1];
@@ -995,8 +983,7 @@ public class Login : MonoBehaviour {
 	public void GetReward(GameObject btn)
 	{
 		PlayBtnVoice ();
-		string nameTemp = btn.name;
-		int index_n = int.Parse (btn.name.Substring (nameTemp.Length - 1, 1));
+		int index_n = int.Parse (btn.name.Substring (btn.name.Length - 1, 1));
 		GiftGotlist [index_n].CloseBox_btn.gameObject.SetActive (false);
 		GiftGotlist [index_n].KaiBox.SetActive (true);
 		GameBaseDataManager.SetData ((int)WorldData.DATA_Gift_0+index_n, 1);
@@ -1364,8 +1351,7 @@ public class Login : MonoBehaviour {
 	public void PointAchive(GameObject tog)
 	{
 
-		string name = tog.name;
-		string[] splitTemp = name.Split (new char[]{ '_' });
+		string[] splitTemp = tog.name.Split (new char[]{ '_' });
 		int id = int.Parse (splitTemp [1]);
 		if(AchiveArray[id][4] == "0")
 		{
@@ -1564,13 +1550,12 @@ public class Login : MonoBehaviour {
 		foreach (Petitem pi in Petlist) {
 			pi.show.SetActive (false);
 		}
-		int mountIndex_c = myData.mountId;
-		if (myData.mountId >= 0 && GameBaseDataManager.IsExistData ((int)MountType.MOUNT_m0 + mountIndex_c)) {
-			Mountlist [mountIndex_c].show.SetActive (true);
+		if (myData.mountId >= 0 && GameBaseDataManager.IsExistData ((int)MountType.MOUNT_m0 + myData.mountId)) {
+			Mountlist [myData.mountId].show.SetActive (true);
 			for (int i = 0; i < 3; i++) {
-				Mountlist [mountIndex_c].roles [i].SetActive (false);
+				Mountlist [myData.mountId].roles [i].SetActive (false);
 			}
-			Mountlist [mountIndex_c%3].roles [myData.playerId % 4].SetActive (true);
+			Mountlist [myData.mountId%3].roles [myData.playerId % 4].SetActive (true);
 		} else {
 			Rolelist [myData.playerId % 4].show.SetActive (true);
 		}
@@ -1791,8 +1776,7 @@ public class Login : MonoBehaviour {
 		myAudio = GetComponent<AudioSource> ();
 		BackAudio = MainLogin.GetComponent<AudioSource> ();
 		for (int i = 0; i < Macro.PLAYERNUM; i++) {
-			Roleitem ri;
-			ri = new Roleitem ();
+			Roleitem ri = new Roleitem ();
 			ri.upgrideBtn_g = roleGrid_t.FindChild ("Role_item_" + i).FindChild ("UpgradeBtn_" + i).gameObject;
 			ri.buyBtn_g = roleGrid_t.FindChild ("Role_item_" + i).FindChild ("BuyBtn_" + i).gameObject;
 			ri.chooseToggle_g = roleGrid_t.FindChild ("Role_item_" + i).FindChild ("Toggle_" + i).gameObject;
@@ -1808,8 +1792,7 @@ public class Login : MonoBehaviour {
 			Rolelist.Add (ri);
 		}
 		for (int i = 0; i < Macro.PETNUM; i++) {
-			Petitem pi;
-			pi = new Petitem ();
+			Petitem pi = new Petitem ();
 			pi.buyBtn_g = petGrid_t.FindChild ("Pet_item_" + i).FindChild ("BuyBtn_" + i).gameObject;
 			pi.chooseToggle_g = petGrid_t.FindChild ("Pet_item_" + i).FindChild ("Toggle_" + i).gameObject;
 			pi.goldtype_g = petGrid_t.FindChild ("Pet_item_" + i).FindChild ("BuyBtn_" + i).FindChild("goldtype").gameObject;
@@ -1825,8 +1808,7 @@ public class Login : MonoBehaviour {
 			Petlist.Add (pi);
 		}
 		for (int i = 0; i < Macro.MOUNTNUM; i++) {
-			Mountitem mi;
-			mi = new Mountitem ();
+			Mountitem mi = new Mountitem ();
 			mi.buyBtn_g = mountGrid_t.FindChild ("Mount_item_" + i).FindChild ("BuyBtn_" + i).gameObject;
 			mi.chooseToggle_g = mountGrid_t.FindChild ("Mount_item_" + i).FindChild ("Toggle_" + i).gameObject;
 			mi.describe_t = mountGrid_t.FindChild ("Mount_item_" + i).FindChild ("describe").GetComponent<Text> ();
@@ -1845,8 +1827,7 @@ public class Login : MonoBehaviour {
 			Mountlist.Add (mi);
 		}
 		for (int i = 0; i < Macro.PropNum; i++) {
-			PropItem prop;
-			prop = new PropItem ();
+			PropItem prop = new PropItem ();
 			if (i != 0) {
 				prop.num_t = propGrid_t.FindChild ("Prop_item_" + i).FindChild ("Num").FindChild ("Num_Text").GetComponent<Text> ();
 				prop.num1_t = propGrid_t.FindChild ("Prop_item_" + i).FindChild ("Image").FindChild ("Text").GetComponent<Text> ();
@@ -1861,15 +1842,13 @@ public class Login : MonoBehaviour {
 			Proplist.Add (prop);
 		}
 		for (int i = 0; i < Macro.RANKNUM; i++) {
-			RankData rankTemp;
-			rankTemp = new RankData ();
+			RankData rankTemp = new RankData ();
 			rankTemp.name_t = rankGrid_t.FindChild ("Rank_item_" + i).FindChild ("nameText").GetComponent<Text> ();
 			rankTemp.score_t = rankGrid_t.FindChild ("Rank_item_" + i).FindChild ("scoreText").GetComponent<Text> ();
 			Ranklist.Add (rankTemp);
 		}
 		for (int i = 0; i < Macro.SHOWTASKNUM+1; i++) {
-			GiftData giftTemp;
-			giftTemp = new GiftData ();
+			GiftData giftTemp = new GiftData ();
 			giftTemp.content_t = giftGrid_t.FindChild ("Gift_item_" + i).FindChild ("contentText").GetComponent<Text> ();
 			giftTemp.getPoint = giftGrid_t.FindChild ("Gift_item_" + i).FindChild ("Getpoint").GetComponent<Button> ();
 			giftTemp.giftSlider = giftGrid_t.FindChild ("Gift_item_" + i).FindChild ("giftSlider").GetComponent<Slider> ();
@@ -1878,8 +1857,7 @@ public class Login : MonoBehaviour {
 			Giftlist.Add (giftTemp);
 		}
 		for (int i = 0; i < 4; i++) {
-			GiftGotable giftGotTemp;
-			giftGotTemp = new GiftGotable ();
+			GiftGotable giftGotTemp = new GiftGotable ();
 			giftGotTemp.CloseBox_btn = giftSlider_t.FindChild ("Gotable_" + i).GetComponent<Button> ();
 			giftGotTemp.KaiBox = giftSlider_t.FindChild ("Kaibox_" + i).gameObject;
 			GiftGotlist.Add (giftGotTemp);
@@ -1888,8 +1866,7 @@ public class Login : MonoBehaviour {
 		rewardDiamond_g = GiftUI_g.transform.FindChild ("GetRewardDiamond").gameObject;
 		rewardGoldNum_t = GiftUI_g.transform.FindChild ("GetRewardGold").FindChild ("Num").GetComponent<Text> ();
 		if (!GameBaseDataManager.IsExistData ((int)WorldData.DATA_Lastdate)) {
-			int YingXiao_int = 2000;
-			GameBaseDataManager.SetData ((int)WorldData.DATA_Lastdate, YingXiao_int);
+			GameBaseDataManager.SetData ((int)WorldData.DATA_Lastdate, 2000);
 		}
 		if (GameBaseDataManager.IsExistData ((int)WorldData.DATA_Gold)) {
 			gold_n = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_Gold));

@@ -166,8 +166,7 @@ namespace RunProject
 
 		public void ShowCloud()
 		{
-			PropData p;
-			p = new PropData();
+			PropData p = new PropData();
 			p.ColdTime = 5f;
 			p.ePropType = PropType.PROP_Cloud;
 			NotificationCenter.DefaultCenter().PostNotification(this,EventStr.USEPROP,p);
@@ -229,7 +228,7 @@ namespace RunProject
 			transform.localScale = new Vector3(0.8f,0.8f,0.8f);
 			IsHuge = false;
 			// Losing the huge size keeps the player unbeatable only while flying.
-			IsunBeatable = MyStateName == StateName.FLY ? true:false;
+			IsunBeatable = MyStateName == StateName.FLY;
 		}
 
 		public void Risk()
