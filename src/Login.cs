@@ -912,9 +912,9 @@ public class Login : MonoBehaviour {
 		nowTask = GameBaseDataManager.GetData<TaskData> ((int)WorldData.DATA_Task);
 
 		giftPoint = int.Parse (GameBaseDataManager.GetData ((int)WorldData.DATA_GiftPoint));
-		Giftlist [0].content_t.text = TaskArray[11][2];
-		Giftlist [0].point_t.text = TaskArray[11][1];
-		Giftlist [0].giftSlider.maxValue = int.Parse (TaskArray[11][3]);
+		Giftlist [0].content_t.text = TaskArray[Macro.TASKShare][2];
+		Giftlist [0].point_t.text = TaskArray[Macro.TASKShare][1];
+		Giftlist [0].giftSlider.maxValue = int.Parse (TaskArray[Macro.TASKShare][3]);
 		Giftlist [0].giftSlider.value = int.Parse (GameBaseDataManager.GetData ((int)GiftType.GIFT_g11));
 		Giftlist [0].getPoint.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData (1611)) == 0);
 		Giftlist [0].got_T.gameObject.SetActive (int.Parse (GameBaseDataManager.GetData (1611)) == 1);
@@ -964,7 +964,7 @@ public class Login : MonoBehaviour {
 		TaskData nowTask = GameBaseDataManager.GetData<TaskData> ((int)WorldData.DATA_Task);
 		Button btnTemp = btn.transform.FindChild ("Getpoint").GetComponent<Button> ();
 		int index_n = int.Parse (btn.name.Substring (btn.name.Length - 1, 1));
-		int taskIndex = 11;
+		int taskIndex = Macro.TASKShare;
 		if (index_n > 0) {
 			taskIndex = nowTask._index_s [index_n - 1];
 		}
