@@ -1,4 +1,4 @@
-// The rules of the project's own classes that the jobs rest on.
+// The rules of the project's own classes that the menu and the run rest on.
 using System.Collections.Generic;
 using RunProject;
 using UnityEngine;

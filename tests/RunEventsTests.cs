@@ -1,4 +1,4 @@
-// The run's events (jobs 21-27): props, hazards, death and revive, results, the map's lucky draw, pause and rating.
+// The run's events: props, hazards, death and revive, results, the map's lucky draw, pause and rating.
 using System.Linq;
 using RunProject;
 using UnityEngine;
